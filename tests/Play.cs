@@ -1,0 +1,54 @@
+// Starts the game as a fresh process would, through the example's scenes and commands.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Play
+{
+    static Play()
+    {
+        Scenes.Register();
+        Environment.SetEnvironmentVariable("DOWNLOADS_ORIGIN", LevelDataServer.Start(Scenes.DataFolder()));
+    }
+
+    /// <summary>The scripts' and stand-ins' statics as at process start, the prefs file holding these lines, then scene 0.</summary>
+    public static void Start(params string[] prefs)
+    {
+        foreach (Type t in typeof(GameController).Assembly.GetTypes()
+                     .Where(t => t.Namespace != "UnityEngine" && !t.IsDefined(typeof(CompilerGeneratedAttribute)) && !t.IsGenericTypeDefinition))
+        {
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                         .Where(f => !f.IsLiteral && !f.IsInitOnly))
+                f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+            if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+        }
+        UnityEngine.Random.InitState(7);
+        string file = Path.GetTempFileName();
+        File.WriteAllLines(file, prefs);
+        Environment.SetEnvironmentVariable("GAME_PREFS", file);
+        Engine.Start();
+    }
+
+    /// <summary>Runs example commands and returns what they printed.</summary>
+    public static string Run(params string[] commands)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            foreach (string c in commands) Host.Exec(c);
+        }
+        finally { Console.SetOut(console); }
+        return output.ToString();
+    }
+
+    public static GameObject Find(string spec) { return Host.Find(spec); }
+    public static T Get<T>(string spec) where T : Component { return Host.Find(spec).GetComponent<T>(); }
+}
