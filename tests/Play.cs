@@ -35,6 +35,15 @@ static class Play
         Engine.Start();
     }
 
+    /// <summary>A start that goes from the loader to the main menu, with the level data downloaded.</summary>
+    public static string Menu(params string[] prefs)
+    {
+        Start(new[] { "string Demo no" }.Concat(prefs).ToArray());
+        string output = Run("frames 20");
+        for (int i = 0; i < 300 && PlayerPrefs.GetString("xmlLoaded") != "Yes"; i++) output += Run("frames 1");
+        return output;
+    }
+
     /// <summary>Runs example commands and returns what they printed.</summary>
     public static string Run(params string[] commands)
     {
