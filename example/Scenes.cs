@@ -47,11 +47,12 @@ public static class Scenes
     static Text Txt(string name, GameObject parent, string text = "") { return Add<Text>(Obj(name, parent), t => t.text = text); }
     static AudioClip Clip(string name) { return new AudioClip(name); }
 
-    static GameObject Btn(string name, GameObject parent, string price = null, bool active = true)
+    /// <summary>A button, with its label on a child Text (a buy button's label is its price).</summary>
+    static GameObject Btn(string name, GameObject parent, string label = null, bool active = true)
     {
         GameObject b = Obj(name, parent, active: active);
         Add<Button>(b);
-        if (price != null) Txt("Price", b, price);
+        if (label != null) Txt("Text", b, label);
         return b;
     }
 
@@ -143,8 +144,8 @@ public static class Scenes
             e.StartSize = 0; e.EndSize = 0.5f; e.StartValueSize = 1; e.MinPosY = 0; e.MaxPosY = 1;
             if (equip)
             {
-                e.Equip = Btn("Equip", go, active: false);
-                e.Equiped = Btn("Equiped", go, active: false);
+                e.Equip = Btn("Equip", go, "Equip", false);
+                e.Equiped = Btn("Equiped", go, "Equiped", false);
             }
         });
     }
