@@ -395,7 +395,7 @@ public class PlayerController : MonoBehaviour {
             // frame rate. The 0.1 dead zone only affects the wheel and body lean, not the turning
             // itself.
             transform.Rotate(new Vector3(0, Input.acceleration.x  * sensitivity, 0));
-            if (Input.acceleration.x < 0.1f)
+            if (Input.acceleration.x < -0.1f)
             {
                 wheel_FL.transform.localRotation = Quaternion.Euler(new Vector3(rotate, Input.acceleration.x * 50, 0));
                 body.transform.localRotation = Quaternion.Euler(0, 0,

@@ -44,6 +44,14 @@ static class Play
         return output;
     }
 
+    /// <summary>From the main menu's Play into scene 2 with JEEP, LMG and DESERT equipped.</summary>
+    public static string Game(params string[] prefs)
+    {
+        string output = Menu(new[] { "string vehiclePurchaseJEEP equip", "string weaponPurchaseLMG equip", "string ENVIRONMENTSPurchaseDESERT equip",
+                                     "string Totorail Yes", "int CoinsInPocket 1000" }.Concat(prefs).ToArray());
+        return output + Run("send Others play", "frames 2");
+    }
+
     /// <summary>Runs example commands and returns what they printed.</summary>
     public static string Run(params string[] commands)
     {

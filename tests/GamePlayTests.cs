@@ -1,0 +1,236 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class GamePlayTests
+{
+    static GameController Gc { get { return Play.Get<GameController>("GameController"); } }
+    static string Text(string spec) { return Play.Get<Text>(spec).text; }
+    static bool Shown(string spec) { return Play.Find(spec).activeInHierarchy; }
+
+    [Fact]
+    public void StartOfPlayActivatesTheEquippedCarCountsDownAndFillsTheHud()
+    {
+        Play.Game("string vehiclePurchaseJEEP unlocked", "string vehiclePurchaseAPV equip", "string weaponPurchaseBP equip");
+        Assert.True(Play.Find("APV").activeSelf);
+        Assert.False(Play.Find("JEEP").activeSelf);
+        Assert.False(Play.Find("TANK").activeSelf);
+        Assert.Same(Play.Get<PlayerController>("APV"), Gc.pc);
+        Assert.Equal("1", Text("Level"));
+        Assert.Equal("0", Text("Coins"));
+        Assert.Equal("0", Text("Score"));
+        Assert.Equal("+0", Text("Shield"));
+        Assert.Equal(1f, Play.Get<Image>("HealthBar").fillAmount);
+        Assert.True(Shown("ShootGun"));
+        Assert.False(Shown("ShootRocket"));
+        Assert.True(Shown("ShootBomb"));
+        Play.Run("seconds 1.2");
+        Assert.Equal("2", Text("StartTimer"));
+        Play.Run("seconds 1");
+        Assert.Equal("3", Text("StartTimer"));
+        Play.Run("seconds 1");
+        Assert.Equal("Go!", Text("StartTimer"));
+        Assert.True(PlayerController.isDeadPlayer);
+        Play.Run("seconds 2");
+        Assert.False(PlayerController.isDeadPlayer);
+        Assert.False(Shown("StartTimer"));
+    }
+
+    [Fact]
+    public void PressesBeforeTheReleaseDoNothing()
+    {
+        Play.Game();
+        Play.Run("send GameController gun true", "send GameController left true", "seconds 3");
+        Assert.Equal(0f, Play.Find("JEEP").transform.position.z);
+        Assert.DoesNotContain(Engine.Live(), g => g.name == "bullet(Clone)");
+        Play.Run("seconds 2.1", "send GameController gun true", "frames 30");
+        Assert.Contains(Engine.Live(), g => g.name == "bullet(Clone)");
+    }
+
+    [Fact]
+    public void DrivingMovesAlongMinusZSteersAndFires()
+    {
+        Play.Game("string weaponPurchaseRL equip");
+        Play.Run("seconds 5.1");
+        Transform car = Play.Find("JEEP").transform;
+        float z = car.position.z;
+        Play.Run("frames 6");
+        Assert.Equal(z - 20 * 0.1f, car.position.z, 2);
+        Play.Run("send GameController gun true", "frames 30", "send GameController gun false");
+        GameObject[] bullets = Engine.Live().Where(g => g.name == "bullet(Clone)").ToArray();
+        Assert.InRange(bullets.Length, 2, 3);
+        Vector3 force = bullets[0].GetComponent<Rigidbody>().forces.Single();
+        Assert.True(force.z < 0 && System.Math.Abs(force.x) < 1e-3);
+        Play.Run("send GameController rocket true", "seconds 2.1", "send GameController rocket false");
+        Assert.Equal(2, Engine.Live().Count(g => g.name == "rocket(Clone)"));
+        Play.Run("send GameController left true", "frames 10", "send GameController left false");
+        float yaw = car.rotation.eulerAngles.y;
+        Assert.NotEqual(0f, yaw);
+        Play.Run("hold RightArrow", "frames 4", "release RightArrow");
+        Assert.Equal(Mathf.Repeat(yaw + 10, 360), car.rotation.eulerAngles.y, 1);
+    }
+
+    [Fact]
+    public void TiltSteersAndTheWheelsStayStraightInTheDeadZone()
+    {
+        Play.Game("string controls tilt");
+        Assert.False(Shown("SteerButtons"));
+        Play.Run("seconds 5.1", "tilt 0.05", "frames 1");
+        Transform wheel = Play.Find("Wheel_FL").transform;
+        Assert.Equal(0f, (wheel.localRotation * new Vector3(1, 0, 0)).z, 3);
+        Play.Run("tilt -0.5", "frames 2");
+        Assert.Equal((float)System.Math.Sin(25 * Mathf.Deg2Rad), (wheel.localRotation * new Vector3(1, 0, 0)).z, 3);
+        float yaw = Play.Find("JEEP").transform.rotation.eulerAngles.y;
+        Play.Run("tilt 0.5", "frames 1");
+        Assert.Equal(-(float)System.Math.Sin(25 * Mathf.Deg2Rad), (wheel.localRotation * new Vector3(1, 0, 0)).z, 3);
+        Assert.Equal(yaw + 2.5f, Play.Find("JEEP").transform.rotation.eulerAngles.y, 1);
+    }
+
+    [Fact]
+    public void OffTheRoadAlertsThenCrashesAndTheFailedMenuOpens()
+    {
+        Play.Game();
+        Play.Run("seconds 5.1", "trigger JEEP Limits", "frames 1");
+        Assert.True(Shown("Alert"));
+        Play.Run("leave JEEP Limits");
+        Assert.False(Shown("Alert"));
+        Play.Run("trigger JEEP Limits", "seconds 3.1");
+        Assert.True(PlayerController.isDeadPlayer);
+        Assert.True(Shown("DestroyFire"));
+        Animator shaker = Play.Get<Animator>("CameraShaker");
+        Assert.True(shaker.enabled);
+        Assert.Contains("shake", shaker.triggers);
+        GameObject hood = Play.Find("Hood");
+        Assert.Null(hood.transform.parent);
+        Assert.Equal(0.2f, hood.GetComponent<Rigidbody>().mass);
+        Assert.True(hood.GetComponent<MeshCollider>().convex);
+        Assert.False(Shown("FailedMenu"));
+        Play.Run("seconds 2");
+        Assert.True(Shown("FailedMenu"));
+        Play.Run("seconds 1");
+        Assert.Equal(0f, Time.timeScale);
+    }
+
+    [Fact]
+    public void DeadZonesAndTrucksCrashAndFencesArePushedAway()
+    {
+        Play.Game();
+        Play.Run("seconds 5.1", "collide JEEP fence_01");
+        Assert.Equal(new Vector3(0, 0, -20), Play.Get<Rigidbody>("fence_01").forces[0]);
+        Play.Run("seconds 4.9");
+        Assert.True(Play.Find("fence_01") != null);
+        Play.Run("seconds 0.2");
+        Assert.DoesNotContain(Engine.Live(), g => g.name == "fence_01");
+        Play.Run("trigger JEEP Dead", "frames 1");
+        Assert.True(Shown("DestroyFire"));
+
+        Play.Game();
+        string truck = Engine.Live().First(g => g.tag == "TRUCK").name;
+        string output = Play.Run("seconds 5.1", "collide JEEP TRUCK#" + truck, "frames 1");
+        Assert.Contains("SendMessage DestroyTruck has no receiver!", output);
+        Assert.True(Shown("DestroyFire"));
+    }
+
+    [Fact]
+    public void DamageLowersHealthUntilTheFailedMenuOpensWithTheRunsResults()
+    {
+        Play.Game("int TopScore 50");
+        Play.Run("seconds 65");
+        Assert.Equal("1:05", Text("GameTime"));
+        float health = Gc.myHealth - 40;
+        Play.Run("send GameController healthCalculate 40");
+        Assert.Equal(health.ToString("00.0"), Text("Health"));
+        Assert.Equal(health / 100, Play.Get<Image>("HealthBar").fillAmount, 3);
+        Play.Run("send GameController Points 150", "send GameController healthCalculate 70", "send GameController healthCalculate 1");
+        Assert.Equal("00", Text("Health"));
+        Assert.False(Shown("FailedMenu"));
+        Play.Run("seconds 2.1");
+        Assert.True(Shown("FailedMenu"));
+        Assert.Equal("50", Text("FailedMenu/TopScore"));
+        Assert.Equal("1150", Text("PocketCoins"));
+        Assert.False(Shown("NewTopScore"));
+        Assert.True(Shown("Continue"));
+        Assert.Equal("100", Text("SpendCoins"));
+    }
+
+    [Fact]
+    public void AShieldTakesTheDamageFirstAndANewTopScoreShowsTheSticker()
+    {
+        Play.Game();
+        string shield = Engine.Live().First(g => g.tag == "shield").name;
+        Play.Run("trigger JEEP shield#" + shield, "send GameController healthCalculate 0.5");
+        Assert.Equal("+49.5", Text("Shield"));
+        Play.Run("send GameController healthCalculate 50", "send GameController healthCalculate 0.5");
+        Assert.Equal("+0", Text("Shield"));
+        Assert.Equal("100", Text("Health"));
+        Play.Run("send GameController healthCalculate 100");
+        Assert.Equal("00.0", Text("Health"));
+        Play.Get<GameController>("GameController").Points(300, 0);
+        Play.Run("send GameController healthCalculate 1", "seconds 2.1");
+        Assert.True(Shown("NewTopScore"));
+        Assert.Equal("300", Text("FailedMenu/TopScore"));
+        Assert.False(Shown("Continue"));
+    }
+
+    [Fact]
+    public void PauseFreezesAndItsButtonsResumeRetryGoHomeAndQuit()
+    {
+        Play.Game();
+        string output = Play.Run("send GameController Buttons pause");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(Shown("PauseMenu"));
+        Assert.False(Shown("Controls"));
+        Assert.Contains("[Analytics stand-in] screen Pause Menu", output);
+        Play.Run("send GameController Buttons resume");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(Shown("PauseMenu"));
+        output = Play.Run("key Escape", "send GameController Buttons retry", "frames 2");
+        Assert.Contains("[Unity Ads stand-in] show", output);
+        Assert.Contains("interstitial shown", output);
+        Assert.Equal(2, Application.loadedLevel);
+        Assert.False(Shown("PauseMenu"));
+        Play.Run("send GameController Buttons pause", "send GameController Buttons home", "frames 2");
+        Assert.Equal(1, Application.loadedLevel);
+        Play.Run("send Others play", "frames 2", "send GameController Buttons pause", "send GameController Buttons quit");
+        Assert.True(Engine.quit);
+    }
+
+    [Fact]
+    public void TheFailedMenusButtonsRetryGoHomeAndQuit()
+    {
+        Play.Game();
+        Play.Run("seconds 5.1", "trigger JEEP Dead", "seconds 2.1", "send GameController Buttons retry", "frames 2");
+        Assert.Equal(2, Application.loadedLevel);
+        Assert.False(Shown("FailedMenu"));
+        Assert.Equal(1f, Time.timeScale);
+        Play.Run("seconds 5.1", "trigger JEEP Dead", "seconds 2.1", "send GameController Buttons home", "frames 2");
+        Assert.Equal(1, Application.loadedLevel);
+        Play.Run("send Others play", "frames 2", "seconds 5.1", "trigger JEEP Dead", "seconds 2.1", "send GameController Buttons quit");
+        Assert.True(Engine.quit);
+    }
+
+    [Fact]
+    public void ContinueSpendsTheRunsCoinsAndBringsTheRunBackAtARisingPrice()
+    {
+        Play.Game();
+        Play.Run("seconds 10", "send GameController Points 350", "send GameController healthCalculate 30", "trigger JEEP Dead", "seconds 2.1");
+        PlayerPrefs.SetInt("myScore", 700);
+        float health = Gc.myHealth;
+        Play.Run("send GameController Buttons continue", "frames 2");
+        Assert.Equal(2, Application.loadedLevel);
+        Assert.Equal("250", Text("Coins"));
+        Assert.Equal("700", Text("Score"));
+        Assert.Equal(health / 100, Play.Get<Image>("HealthBar").fillAmount, 3);
+        Assert.True(Gc.timer > 10);
+        Play.Run("trigger JEEP Dead", "seconds 2.1");
+        Assert.Equal("200", Text("SpendCoins"));
+        Play.Run("send GameController Buttons continue", "frames 2");
+        Assert.Equal("50", Text("Coins"));
+        Play.Run("trigger JEEP Dead", "seconds 2.1");
+        Assert.False(Shown("Continue"));
+        Play.Run("send GameController Buttons retry", "frames 2");
+        Assert.Equal("0", Text("Coins"));
+        Assert.Equal("0", Text("Score"));
+    }
+}
