@@ -499,7 +499,7 @@ public class LevelProgression : MonoBehaviour {
 
 	void spawnChopper_ACD()
 	{
-		GameObject[] go = GameObject.FindGameObjectsWithTag("ACD");
+		GameObject[] go = GameObject.FindGameObjectsWithTag("ACDF");
 		acdCounter = go.Length;
 
 		for (int i = 0; i < AttackChopperDynamic_count[PlayerPrefs.GetInt("Levels")-1] - acdCounter; i++)

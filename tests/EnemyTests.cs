@@ -1,0 +1,180 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class EnemyTests
+{
+    static GameController Gc { get { return Play.Get<GameController>("GameController"); } }
+    static LevelProgression Lp { get { return Object.FindObjectOfType<LevelProgression>(); } }
+    static GameObject[] Tagged(string tag) { return Engine.Live().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
+    static GameObject One(string tag) { return Tagged(tag).First(); }
+
+    /// <summary>Level 1's counts from data/LevelProgression.xml, each at its own spawn point named by index.</summary>
+    [Fact]
+    public void EnteringGamePlayPlacesEachKindAtDistinctSpawnPoints()
+    {
+        Play.Game();
+        foreach (var (tag, point, count) in new[] { ("SF", "sp_SF", 1), ("SSF", "sp_SSF", 1), ("SDF", "sp_SDF", 1), ("TCS", "sp_TCS", 1), ("TCD", "sp_TCD", 0),
+                                                    ("ACDF", "sp_ACDF", 1), ("TRUCK", "sp_Truck", 1), ("coins", "sp_c", 2), ("shield", "sp_s", 1) })
+        {
+            GameObject[] placed = Tagged(tag);
+            Assert.Equal(count, placed.Length);
+            Assert.Equal(count, placed.Select(g => g.name).Distinct().Count());
+            GameObject[] points = GameObject.FindGameObjectsWithTag(point);
+            foreach (GameObject g in placed) Assert.Equal(points[int.Parse(g.name)].transform.position, g.transform.position);
+        }
+    }
+
+    [Fact]
+    public void FiringSoldiersInRangeTurnAndShootAndFollowersChase()
+    {
+        Play.Game();
+        Play.Run("seconds 5.1");
+        Vector3 car = Play.Find("JEEP").transform.position;
+        GameObject ssf = One("SSF"), sf = One("SF"), sdf = One("SDF");
+        ssf.transform.position = car + new Vector3(10, 0, -10);
+        sf.transform.position = car + new Vector3(-10, 0, -20);
+        float health = Gc.myHealth;
+        string output = Play.Run("seconds 1.6");
+        Assert.Equal(health - 0.5f, Gc.myHealth, 3);
+        Assert.Contains("soldierFire", output);
+        Assert.True(ssf.transform.rotation.eulerAngles.y != 0);
+        Assert.Equal(true, ssf.GetComponent<Animator>().parameters["Shoot_b"]);
+        Vector3 chased = sf.GetComponent<NavMeshAgent>().destination;
+        Assert.True(Vector3.Distance(chased, Play.Find("JEEP").transform.position) < 1);
+        Assert.Equal(1f, sf.GetComponent<Animator>().parameters["Speed_f"]);
+        sf.transform.position = car + new Vector3(0, 0, -500);
+        Play.Run("frames 1");
+        Assert.Equal(sf.transform.position, sf.GetComponent<NavMeshAgent>().destination);
+        Enemy walker = sdf.GetComponent<Enemy>();
+        Assert.Equal(sdf.transform.position + walker.points[walker.index], sdf.GetComponent<NavMeshAgent>().destination);
+        int index = walker.index;
+        Play.Run("seconds 3.1");
+        Assert.NotEqual(index, walker.index);
+    }
+
+    [Fact]
+    public void ABulletOrTheCarKillsASoldierForScoreAndCoinsAndItIsReplaced()
+    {
+        Play.Game();
+        Play.Run("seconds 5.1", "send GameController gun true", "frames 20", "send GameController gun false");
+        GameObject ssf = One("SSF");
+        string output = Play.Run("trigger SSF#" + ssf.name + " bullet(Clone)", "frames 1");
+        Assert.Contains(Engine.Live(), g => g.name == "DeadBodyShot(Clone)");
+        Assert.Equal("100", Engine.Live().First(g => g.name == "ScoreView(Clone)").GetComponentInChildren<TextMesh>().text);
+        Assert.Equal(100, Gc.myScore);
+        Assert.Equal(10, Gc.myCoins);
+        Assert.Equal(1010, PlayerPrefs.GetInt("CoinsInPocket"));
+        Assert.Contains("[sound] GameController: kill", output);
+        Assert.Single(Tagged("SSF"));
+        Assert.False(ssf);
+        Assert.Single(Lp.SoldierStaticFiringList);
+        Assert.Equal(Lp.SoldierStaticFiringList[0].ToString(), One("SSF").name);
+        Play.Run("trigger SF#" + One("SF").name + " JEEP", "frames 1");
+        Assert.Contains(Engine.Live(), g => g.name == "DeadBodyRunOver(Clone)");
+        Assert.Equal(200, Gc.myScore);
+    }
+
+    [Fact]
+    public void OnceThePlayerIsDeadEveryEnemyStandsStill()
+    {
+        Play.Game();
+        Play.Run("seconds 5.1");
+        GameObject sf = One("SF"), acdf = One("ACDF");
+        sf.transform.position = Play.Find("JEEP").transform.position + new Vector3(5, 0, -10);
+        Play.Run("trigger JEEP Dead", "frames 1");
+        Vector3 chopper = acdf.transform.position;
+        Play.Run("frames 30");
+        Assert.Equal(sf.transform.position, sf.GetComponent<NavMeshAgent>().destination);
+        Assert.Equal(chopper, acdf.transform.position);
+    }
+
+    [Fact]
+    public void AttackHelicoptersShootBetween25AndRangeElsePatrolAndTransportsFly()
+    {
+        Play.Game();
+        Play.Run("seconds 5.1");
+        GameObject acdf = One("ACDF"), tcs = One("TCS");
+        Vector3 car = Play.Find("JEEP").transform.position;
+        acdf.transform.position = car + new Vector3(0, 30, -40);
+        float health = Gc.myHealth;
+        Play.Run("seconds 2.1");
+        Assert.Equal(health - 0.1f, Gc.myHealth, 3);
+        Assert.Equal(car + new Vector3(0, 30, -40), acdf.transform.position);
+        Vector3 near = Play.Find("JEEP").transform.position + new Vector3(0, 10, -10);
+        acdf.transform.position = near;
+        Play.Run("frames 10");
+        Assert.NotEqual(near, acdf.transform.position);
+        Vector3 transport = tcs.transform.position;
+        Play.Run("frames 10");
+        Assert.Equal(transport, tcs.transform.position);
+
+        Play.Game("string weaponPurchaseLMG unlocked");
+        PlayerPrefs.SetInt("Levels", 2);
+        Play.Run("send GameController Buttons pause", "send GameController Buttons retry", "frames 2", "seconds 5.1");
+        GameObject tcd = One("TCD");
+        Vector3 start = tcd.transform.position;
+        Play.Run("frames 30");
+        Assert.True(Vector3.Distance(start, tcd.transform.position) > 4);
+    }
+
+    [Fact]
+    public void AnExplodedHelicopterScoresLeavesAWreckAndIsReplaced()
+    {
+        Play.Game();
+        GameObject acdf = One("ACDF");
+        Play.Run("send ACDF#" + acdf.name + " OnExplode", "frames 1");
+        Assert.Equal(500, Gc.myScore);
+        Assert.Equal(50, Gc.myCoins);
+        Assert.False(acdf);
+        Assert.Single(Tagged("ACDF"));
+        Assert.Equal(Lp.AttackChopperDynamicList.Single().ToString(), One("ACDF").name);
+        GameObject rotor = Play.Find("Rotor");
+        Assert.Null(rotor.transform.parent);
+        Assert.Contains(Engine.Live(), g => g.name == "Explosion(Clone)");
+    }
+
+    [Fact]
+    public void PickupsSpinAndGiveCoinsOrShield()
+    {
+        Play.Game();
+        GameObject coin = One("coins");
+        Quaternion turned = coin.transform.rotation;
+        Play.Run("frames 3");
+        Assert.NotEqual(turned.y, coin.transform.rotation.y);
+        int point = int.Parse(coin.name);
+        Play.Run("trigger JEEP coins#" + coin.name, "frames 1");
+        Assert.Equal(50, Gc.myCoins);
+        Assert.Equal(1050, PlayerPrefs.GetInt("CoinsInPocket"));
+        Assert.DoesNotContain(point, Lp.CoinsList);
+        Assert.False(coin);
+        Play.Run("trigger JEEP shield#" + One("shield").name);
+        Assert.Equal(50f, Gc.shieldValue);
+        Assert.Equal("yes", PlayerPrefs.GetString("shield"));
+    }
+
+    [Fact]
+    public void AContinueRunPlacesNoPickups()
+    {
+        Play.Game();
+        Play.Run("send GameController Points 300", "seconds 5.1", "trigger JEEP Dead", "seconds 2.1", "send GameController Buttons continue", "frames 2");
+        Assert.Empty(Tagged("coins"));
+        Assert.Empty(Tagged("shield"));
+        Assert.Single(Tagged("SF"));
+    }
+
+    [Fact]
+    public void ScorePast2000RaisesTheLevelAndSpawnsUpToItsCounts()
+    {
+        Play.Game();
+        for (int i = 0; i < 4; i++) Play.Run("send TCS#" + One("TCS").name + " OnExplode", "frames 1");
+        Assert.Equal(2, PlayerPrefs.GetInt("Levels"));
+        Assert.Equal("2", Play.Get<Text>("Level").text);
+        Assert.Equal(2, Tagged("SF").Length);
+        Assert.Equal(2, Tagged("SSF").Length);
+        Assert.Equal(1, Tagged("TCD").Length);
+        Assert.Single(Tagged("ACDF"));
+        Assert.Equal(3, Tagged("coins").Length);
+    }
+}
