@@ -396,9 +396,9 @@ public static class Scenes
     {
         PlayUi u = PlayCanvas();
         GameObject demo = Obj("Demo", u.hud.transform.parent.gameObject);
-        Btn("StartDemo", demo);
+        Btn("StartDemo", demo, "Start");
         GameObject popUp = Obj("PopUpNext", u.hud.transform.parent.gameObject, active: false);
-        Btn("Next", popUp);
+        Btn("Next", popUp, "Play the full game");
         GameObject[] cars = Cars(u, "JEEP");
         PlayerController pc = cars[0].GetComponent<PlayerController>();
         pc.LMG = true;

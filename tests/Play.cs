@@ -17,7 +17,7 @@ static class Play
         Environment.SetEnvironmentVariable("DOWNLOADS_ORIGIN", LevelDataServer.Start(Scenes.DataFolder()));
     }
 
-    /// <summary>The scripts' and stand-ins' statics as at process start, the prefs file holding these lines, then scene 0.</summary>
+    /// <summary>The scripts' and stand-ins' statics as at process start, the prefs file holding these lines (null: as the last run left it), then scene 0.</summary>
     public static void Start(params string[] prefs)
     {
         foreach (Type t in typeof(GameController).Assembly.GetTypes()
@@ -29,9 +29,12 @@ static class Play
             if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
         }
         UnityEngine.Random.InitState(7);
-        string file = Path.GetTempFileName();
-        File.WriteAllLines(file, prefs);
-        Environment.SetEnvironmentVariable("GAME_PREFS", file);
+        if (prefs != null)
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllLines(file, prefs);
+            Environment.SetEnvironmentVariable("GAME_PREFS", file);
+        }
         Engine.Start();
     }
 
