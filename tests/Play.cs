@@ -22,12 +22,14 @@ static class Play
     {
         foreach (Type t in typeof(GameController).Assembly.GetTypes()
                      .Where(t => t.Namespace != "UnityEngine" && !t.IsDefined(typeof(CompilerGeneratedAttribute)) && !t.IsGenericTypeDefinition))
-        {
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                          .Where(f => !f.IsLiteral && !f.IsInitOnly))
                 f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
-        }
+        // the field initializers that are not zero (the runtime does not run a type initializer twice)
+        typeof(GameController).GetField("counter", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 1);
+        UnityEngine.Advertisements.Advertisement.result = UnityEngine.Advertisements.ShowResult.Finished;
+        Heyzap.HZIncentivizedAd.fill = true;
+        Heyzap.HZIncentivizedAd.result = "incentivized_result_complete";
         UnityEngine.Random.InitState(7);
         if (prefs != null)
         {
