@@ -241,7 +241,9 @@ public static class Scenes
         Add<FixShaderQueue>(explosion.transform.GetChild(0).gameObject);
         Add<Projector>(Obj("Scorch", explosion), p => p.material = new Material("ScorchDecal"));
         Add<FixShaderQueue>(explosion.transform.GetChild(1).gameObject, f => f.AddQueue = 2);
-        Add<OnStartSendCollision>(Obj("Spark", explosion));
+        GameObject spark = Obj("Spark", explosion);
+        Add<OnStartSendCollision>(spark);
+        Add<Destroy>(spark, d => d.time = 2);
         Add<Distruction>(go, d =>
         {
             d.parts = parts;
