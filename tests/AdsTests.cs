@@ -7,7 +7,7 @@ using Xunit;
 
 public class AdsTests
 {
-    static string Award { get { return Play.Get<Text>("CallBacks").text; } }
+    static string Award { get { return Play.Text("CallBacks"); } }
     static bool AwardShown { get { return Play.Find("AwardPanel").activeSelf; } }
 
     [Fact]

@@ -5,9 +5,6 @@ using Xunit;
 
 public class DemoTests
 {
-    static GameController Gc { get { return Play.Get<GameController>("GameController"); } }
-    static string Text(string spec) { return Play.Get<Text>(spec).text; }
-
     static void Demo()
     {
         Play.Start();
@@ -25,9 +22,9 @@ public class DemoTests
         Assert.DoesNotContain(Engine.Live(), g => g.name == "bullet(Clone)");
         Play.Run("send GameController ButtonActions demo", "frames 1");
         Assert.False(Play.Find("Demo").activeSelf);
-        Assert.Equal("1", Text("StartTimer"));
+        Assert.Equal("1", Play.Text("StartTimer"));
         Play.Run("seconds 3.1");
-        Assert.Equal("Go!", Text("StartTimer"));
+        Assert.Equal("Go!", Play.Text("StartTimer"));
         Play.Run("seconds 2", "send GameController gun true", "frames 30");
         Assert.True(car.position.z < 0);
         Assert.Contains(Engine.Live(), g => g.name == "bullet(Clone)");
@@ -38,8 +35,8 @@ public class DemoTests
     {
         Demo();
         Play.Run("send GameController ButtonActions demo", "seconds 5.1", "trigger Soldier1 JEEP", "send Chopper1 OnExplode");
-        Assert.Equal("600", Text("Score"));
-        Assert.Equal("60", Text("Coins"));
+        Assert.Equal("600", Play.Text("Score"));
+        Assert.Equal("60", Play.Text("Coins"));
         Assert.False(PlayerPrefs.HasKey("CoinsInPocket"));
         Assert.False(PlayerPrefs.HasKey("TopScore"));
         Assert.Equal(1, PlayerPrefs.GetInt("Levels"));
@@ -72,7 +69,7 @@ public class DemoTests
         Assert.Equal("no", PlayerPrefs.GetString("Demo"));
         Play.Run("frames 2");
         Assert.Equal(1, Application.loadedLevel);
-        Assert.Equal("9000", Text("EarnedCoins"));
+        Assert.Equal("9000", Play.Text("EarnedCoins"));
         Play.Run("send GameController ButtonActions yes");
         Play.Start(null);
         Play.Run("frames 20");

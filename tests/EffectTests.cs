@@ -9,14 +9,14 @@ public class EffectTests
     static void Explode()
     {
         Play.Game();
-        Play.Run("send ACDF#" + Engine.Live().First(g => g.tag == "ACDF").name + " OnExplode");
+        Play.Run("send ACDF#" + Play.One("ACDF").name + " OnExplode");
     }
 
     [Fact]
     public void DestroyRemovesItsObjectAfterItsTime()
     {
         Play.Game();
-        Play.Run("trigger SSF#" + Engine.Live().First(g => g.tag == "SSF").name + " JEEP", "seconds 0.9");
+        Play.Run("trigger SSF#" + Play.One("SSF").name + " JEEP", "seconds 0.9");
         Assert.NotNull(Named("ScoreView(Clone)"));
         Play.Run("seconds 0.2");
         Assert.Null(Named("ScoreView(Clone)"));
@@ -29,7 +29,7 @@ public class EffectTests
     public void DeathSetsTheDeadBodysAnimator()
     {
         Play.Game();
-        Play.Run("trigger SSF#" + Engine.Live().First(g => g.tag == "SSF").name + " JEEP", "frames 1");
+        Play.Run("trigger SSF#" + Play.One("SSF").name + " JEEP", "frames 1");
         Animator anim = Named("DeadBodyRunOver(Clone)").GetComponent<Animator>();
         Assert.Equal(true, anim.parameters["Grounded"]);
         Assert.Equal(true, anim.parameters["Death_b"]);

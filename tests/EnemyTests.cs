@@ -5,10 +5,8 @@ using Xunit;
 
 public class EnemyTests
 {
-    static GameController Gc { get { return Play.Get<GameController>("GameController"); } }
     static LevelProgression Lp { get { return Object.FindObjectOfType<LevelProgression>(); } }
     static GameObject[] Tagged(string tag) { return Engine.Live().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
-    static GameObject One(string tag) { return Tagged(tag).First(); }
 
     /// <summary>Level 1's counts from data/LevelProgression.xml, each at its own spawn point named by index.</summary>
     [Fact]
@@ -32,12 +30,12 @@ public class EnemyTests
         Play.Game();
         Play.Run("seconds 5.1");
         Vector3 car = Play.Find("JEEP").transform.position;
-        GameObject ssf = One("SSF"), sf = One("SF"), sdf = One("SDF");
+        GameObject ssf = Play.One("SSF"), sf = Play.One("SF"), sdf = Play.One("SDF");
         ssf.transform.position = car + new Vector3(10, 0, -10);
         sf.transform.position = car + new Vector3(-10, 0, -20);
-        float health = Gc.myHealth;
+        float health = Play.Gc.myHealth;
         string output = Play.Run("seconds 1.6");
-        Assert.Equal(health - 0.5f, Gc.myHealth, 3);
+        Assert.Equal(health - 0.5f, Play.Gc.myHealth, 3);
         Assert.Contains("soldierFire", output);
         Assert.True(ssf.transform.rotation.eulerAngles.y != 0);
         Assert.Equal(true, ssf.GetComponent<Animator>().parameters["Shoot_b"]);
@@ -59,21 +57,21 @@ public class EnemyTests
     {
         Play.Game();
         Play.Run("seconds 5.1", "send GameController gun true", "frames 20", "send GameController gun false");
-        GameObject ssf = One("SSF");
+        GameObject ssf = Play.One("SSF");
         string output = Play.Run("trigger SSF#" + ssf.name + " bullet(Clone)", "frames 1");
         Assert.Contains(Engine.Live(), g => g.name == "DeadBodyShot(Clone)");
         Assert.Equal("100", Engine.Live().First(g => g.name == "ScoreView(Clone)").GetComponentInChildren<TextMesh>().text);
-        Assert.Equal(100, Gc.myScore);
-        Assert.Equal(10, Gc.myCoins);
+        Assert.Equal(100, Play.Gc.myScore);
+        Assert.Equal(10, Play.Gc.myCoins);
         Assert.Equal(1010, PlayerPrefs.GetInt("CoinsInPocket"));
         Assert.Contains("[sound] GameController: kill", output);
         Assert.Single(Tagged("SSF"));
         Assert.False(ssf);
         Assert.Single(Lp.SoldierStaticFiringList);
-        Assert.Equal(Lp.SoldierStaticFiringList[0].ToString(), One("SSF").name);
-        Play.Run("trigger SF#" + One("SF").name + " JEEP", "frames 1");
+        Assert.Equal(Lp.SoldierStaticFiringList[0].ToString(), Play.One("SSF").name);
+        Play.Run("trigger SF#" + Play.One("SF").name + " JEEP", "frames 1");
         Assert.Contains(Engine.Live(), g => g.name == "DeadBodyRunOver(Clone)");
-        Assert.Equal(200, Gc.myScore);
+        Assert.Equal(200, Play.Gc.myScore);
     }
 
     [Fact]
@@ -81,7 +79,7 @@ public class EnemyTests
     {
         Play.Game();
         Play.Run("seconds 5.1");
-        GameObject sf = One("SF"), acdf = One("ACDF");
+        GameObject sf = Play.One("SF"), acdf = Play.One("ACDF");
         sf.transform.position = Play.Find("JEEP").transform.position + new Vector3(5, 0, -10);
         Play.Run("trigger JEEP Dead", "frames 1");
         Vector3 chopper = acdf.transform.position;
@@ -95,12 +93,12 @@ public class EnemyTests
     {
         Play.Game();
         Play.Run("seconds 5.1");
-        GameObject acdf = One("ACDF"), tcs = One("TCS");
+        GameObject acdf = Play.One("ACDF"), tcs = Play.One("TCS");
         Vector3 car = Play.Find("JEEP").transform.position;
         acdf.transform.position = car + new Vector3(0, 30, -40);
-        float health = Gc.myHealth;
+        float health = Play.Gc.myHealth;
         Play.Run("seconds 2.1");
-        Assert.Equal(health - 0.1f, Gc.myHealth, 3);
+        Assert.Equal(health - 0.1f, Play.Gc.myHealth, 3);
         Assert.Equal(car + new Vector3(0, 30, -40), acdf.transform.position);
         Vector3 near = Play.Find("JEEP").transform.position + new Vector3(0, 10, -10);
         acdf.transform.position = near;
@@ -113,7 +111,7 @@ public class EnemyTests
         Play.Game("string weaponPurchaseLMG unlocked");
         PlayerPrefs.SetInt("Levels", 2);
         Play.Run("send GameController Buttons pause", "send GameController Buttons retry", "frames 2", "seconds 5.1");
-        GameObject tcd = One("TCD");
+        GameObject tcd = Play.One("TCD");
         Vector3 start = tcd.transform.position;
         Play.Run("frames 30");
         Assert.True(Vector3.Distance(start, tcd.transform.position) > 4);
@@ -123,13 +121,13 @@ public class EnemyTests
     public void AnExplodedHelicopterScoresLeavesAWreckAndIsReplaced()
     {
         Play.Game();
-        GameObject acdf = One("ACDF");
+        GameObject acdf = Play.One("ACDF");
         Play.Run("send ACDF#" + acdf.name + " OnExplode", "frames 1");
-        Assert.Equal(500, Gc.myScore);
-        Assert.Equal(50, Gc.myCoins);
+        Assert.Equal(500, Play.Gc.myScore);
+        Assert.Equal(50, Play.Gc.myCoins);
         Assert.False(acdf);
         Assert.Single(Tagged("ACDF"));
-        Assert.Equal(Lp.AttackChopperDynamicList.Single().ToString(), One("ACDF").name);
+        Assert.Equal(Lp.AttackChopperDynamicList.Single().ToString(), Play.One("ACDF").name);
         GameObject rotor = Play.Find("Rotor");
         Assert.Null(rotor.transform.parent);
         Assert.Contains(Engine.Live(), g => g.name == "Explosion(Clone)");
@@ -139,18 +137,18 @@ public class EnemyTests
     public void PickupsSpinAndGiveCoinsOrShield()
     {
         Play.Game();
-        GameObject coin = One("coins");
+        GameObject coin = Play.One("coins");
         Quaternion turned = coin.transform.rotation;
         Play.Run("frames 3");
         Assert.NotEqual(turned.y, coin.transform.rotation.y);
         int point = int.Parse(coin.name);
         Play.Run("trigger JEEP coins#" + coin.name, "frames 1");
-        Assert.Equal(50, Gc.myCoins);
+        Assert.Equal(50, Play.Gc.myCoins);
         Assert.Equal(1050, PlayerPrefs.GetInt("CoinsInPocket"));
         Assert.DoesNotContain(point, Lp.CoinsList);
         Assert.False(coin);
-        Play.Run("trigger JEEP shield#" + One("shield").name);
-        Assert.Equal(50f, Gc.shieldValue);
+        Play.Run("trigger JEEP shield#" + Play.One("shield").name);
+        Assert.Equal(50f, Play.Gc.shieldValue);
         Assert.Equal("yes", PlayerPrefs.GetString("shield"));
     }
 
@@ -168,7 +166,7 @@ public class EnemyTests
     public void ScorePast2000RaisesTheLevelAndSpawnsUpToItsCounts()
     {
         Play.Game();
-        for (int i = 0; i < 4; i++) Play.Run("send TCS#" + One("TCS").name + " OnExplode", "frames 1");
+        for (int i = 0; i < 4; i++) Play.Run("send TCS#" + Play.One("TCS").name + " OnExplode", "frames 1");
         Assert.Equal(2, PlayerPrefs.GetInt("Levels"));
         Assert.Equal("2", Play.Get<Text>("Level").text);
         Assert.Equal(2, Tagged("SF").Length);

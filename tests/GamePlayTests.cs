@@ -5,10 +5,6 @@ using Xunit;
 
 public class GamePlayTests
 {
-    static GameController Gc { get { return Play.Get<GameController>("GameController"); } }
-    static string Text(string spec) { return Play.Get<Text>(spec).text; }
-    static bool Shown(string spec) { return Play.Find(spec).activeInHierarchy; }
-
     [Fact]
     public void StartOfPlayActivatesTheEquippedCarCountsDownAndFillsTheHud()
     {
@@ -16,25 +12,25 @@ public class GamePlayTests
         Assert.True(Play.Find("APV").activeSelf);
         Assert.False(Play.Find("JEEP").activeSelf);
         Assert.False(Play.Find("TANK").activeSelf);
-        Assert.Same(Play.Get<PlayerController>("APV"), Gc.pc);
-        Assert.Equal("1", Text("Level"));
-        Assert.Equal("0", Text("Coins"));
-        Assert.Equal("0", Text("Score"));
-        Assert.Equal("+0", Text("Shield"));
+        Assert.Same(Play.Get<PlayerController>("APV"), Play.Gc.pc);
+        Assert.Equal("1", Play.Text("Level"));
+        Assert.Equal("0", Play.Text("Coins"));
+        Assert.Equal("0", Play.Text("Score"));
+        Assert.Equal("+0", Play.Text("Shield"));
         Assert.Equal(1f, Play.Get<Image>("HealthBar").fillAmount);
-        Assert.True(Shown("ShootGun"));
-        Assert.False(Shown("ShootRocket"));
-        Assert.True(Shown("ShootBomb"));
+        Assert.True(Play.Shown("ShootGun"));
+        Assert.False(Play.Shown("ShootRocket"));
+        Assert.True(Play.Shown("ShootBomb"));
         Play.Run("seconds 1.2");
-        Assert.Equal("2", Text("StartTimer"));
+        Assert.Equal("2", Play.Text("StartTimer"));
         Play.Run("seconds 1");
-        Assert.Equal("3", Text("StartTimer"));
+        Assert.Equal("3", Play.Text("StartTimer"));
         Play.Run("seconds 1");
-        Assert.Equal("Go!", Text("StartTimer"));
+        Assert.Equal("Go!", Play.Text("StartTimer"));
         Assert.True(PlayerController.isDeadPlayer);
         Play.Run("seconds 2");
         Assert.False(PlayerController.isDeadPlayer);
-        Assert.False(Shown("StartTimer"));
+        Assert.False(Play.Shown("StartTimer"));
     }
 
     [Fact]
@@ -75,7 +71,7 @@ public class GamePlayTests
     public void TiltSteersAndTheWheelsStayStraightInTheDeadZone()
     {
         Play.Game("string controls tilt");
-        Assert.False(Shown("SteerButtons"));
+        Assert.False(Play.Shown("SteerButtons"));
         Play.Run("seconds 5.1", "tilt 0.05", "frames 1");
         Transform wheel = Play.Find("Wheel_FL").transform;
         Assert.Equal(0f, (wheel.localRotation * new Vector3(1, 0, 0)).z, 3);
@@ -92,12 +88,12 @@ public class GamePlayTests
     {
         Play.Game();
         Play.Run("seconds 5.1", "trigger JEEP Limits", "frames 1");
-        Assert.True(Shown("Alert"));
+        Assert.True(Play.Shown("Alert"));
         Play.Run("leave JEEP Limits");
-        Assert.False(Shown("Alert"));
+        Assert.False(Play.Shown("Alert"));
         Play.Run("trigger JEEP Limits", "seconds 3.1");
         Assert.True(PlayerController.isDeadPlayer);
-        Assert.True(Shown("DestroyFire"));
+        Assert.True(Play.Shown("DestroyFire"));
         Animator shaker = Play.Get<Animator>("CameraShaker");
         Assert.True(shaker.enabled);
         Assert.Contains("shake", shaker.triggers);
@@ -105,9 +101,9 @@ public class GamePlayTests
         Assert.Null(hood.transform.parent);
         Assert.Equal(0.2f, hood.GetComponent<Rigidbody>().mass);
         Assert.True(hood.GetComponent<MeshCollider>().convex);
-        Assert.False(Shown("FailedMenu"));
+        Assert.False(Play.Shown("FailedMenu"));
         Play.Run("seconds 2");
-        Assert.True(Shown("FailedMenu"));
+        Assert.True(Play.Shown("FailedMenu"));
         Play.Run("seconds 1");
         Assert.Equal(0f, Time.timeScale);
     }
@@ -123,13 +119,13 @@ public class GamePlayTests
         Play.Run("seconds 0.2");
         Assert.DoesNotContain(Engine.Live(), g => g.name == "fence_01");
         Play.Run("trigger JEEP Dead", "frames 1");
-        Assert.True(Shown("DestroyFire"));
+        Assert.True(Play.Shown("DestroyFire"));
 
         Play.Game();
-        string truck = Engine.Live().First(g => g.tag == "TRUCK").name;
+        string truck = Play.One("TRUCK").name;
         string output = Play.Run("seconds 5.1", "collide JEEP TRUCK#" + truck, "frames 1");
         Assert.Contains("SendMessage DestroyTruck has no receiver!", output);
-        Assert.True(Shown("DestroyFire"));
+        Assert.True(Play.Shown("DestroyFire"));
     }
 
     [Fact]
@@ -137,40 +133,40 @@ public class GamePlayTests
     {
         Play.Game("int TopScore 50");
         Play.Run("seconds 65");
-        Assert.Equal("1:05", Text("GameTime"));
-        float health = Gc.myHealth - 40;
+        Assert.Equal("1:05", Play.Text("GameTime"));
+        float health = Play.Gc.myHealth - 40;
         Play.Run("send GameController healthCalculate 40");
-        Assert.Equal(health.ToString("00.0"), Text("Health"));
+        Assert.Equal(health.ToString("00.0"), Play.Text("Health"));
         Assert.Equal(health / 100, Play.Get<Image>("HealthBar").fillAmount, 3);
         Play.Run("send GameController Points 150", "send GameController healthCalculate 70", "send GameController healthCalculate 1");
-        Assert.Equal("00", Text("Health"));
-        Assert.False(Shown("FailedMenu"));
+        Assert.Equal("00", Play.Text("Health"));
+        Assert.False(Play.Shown("FailedMenu"));
         Play.Run("seconds 2.1");
-        Assert.True(Shown("FailedMenu"));
-        Assert.Equal("50", Text("FailedMenu/TopScore"));
-        Assert.Equal("1150", Text("PocketCoins"));
-        Assert.False(Shown("NewTopScore"));
-        Assert.True(Shown("Continue"));
-        Assert.Equal("100", Text("SpendCoins"));
+        Assert.True(Play.Shown("FailedMenu"));
+        Assert.Equal("50", Play.Text("FailedMenu/TopScore"));
+        Assert.Equal("1150", Play.Text("PocketCoins"));
+        Assert.False(Play.Shown("NewTopScore"));
+        Assert.True(Play.Shown("Continue"));
+        Assert.Equal("100", Play.Text("SpendCoins"));
     }
 
     [Fact]
     public void AShieldTakesTheDamageFirstAndANewTopScoreShowsTheSticker()
     {
         Play.Game();
-        string shield = Engine.Live().First(g => g.tag == "shield").name;
+        string shield = Play.One("shield").name;
         Play.Run("trigger JEEP shield#" + shield, "send GameController healthCalculate 0.5");
-        Assert.Equal("+49.5", Text("Shield"));
+        Assert.Equal("+49.5", Play.Text("Shield"));
         Play.Run("send GameController healthCalculate 50", "send GameController healthCalculate 0.5");
-        Assert.Equal("+0", Text("Shield"));
-        Assert.Equal("100", Text("Health"));
+        Assert.Equal("+0", Play.Text("Shield"));
+        Assert.Equal("100", Play.Text("Health"));
         Play.Run("send GameController healthCalculate 100");
-        Assert.Equal("00.0", Text("Health"));
+        Assert.Equal("00.0", Play.Text("Health"));
         Play.Get<GameController>("GameController").Points(300, 0);
         Play.Run("send GameController healthCalculate 1", "seconds 2.1");
-        Assert.True(Shown("NewTopScore"));
-        Assert.Equal("300", Text("FailedMenu/TopScore"));
-        Assert.False(Shown("Continue"));
+        Assert.True(Play.Shown("NewTopScore"));
+        Assert.Equal("300", Play.Text("FailedMenu/TopScore"));
+        Assert.False(Play.Shown("Continue"));
     }
 
     [Fact]
@@ -179,17 +175,17 @@ public class GamePlayTests
         Play.Game();
         string output = Play.Run("send GameController Buttons pause");
         Assert.Equal(0f, Time.timeScale);
-        Assert.True(Shown("PauseMenu"));
-        Assert.False(Shown("Controls"));
+        Assert.True(Play.Shown("PauseMenu"));
+        Assert.False(Play.Shown("Controls"));
         Assert.Contains("[Analytics stand-in] screen Pause Menu", output);
         Play.Run("send GameController Buttons resume");
         Assert.Equal(1f, Time.timeScale);
-        Assert.False(Shown("PauseMenu"));
+        Assert.False(Play.Shown("PauseMenu"));
         output = Play.Run("key Escape", "send GameController Buttons retry", "frames 2");
         Assert.Contains("[Unity Ads stand-in] show", output);
         Assert.Contains("interstitial shown", output);
         Assert.Equal(2, Application.loadedLevel);
-        Assert.False(Shown("PauseMenu"));
+        Assert.False(Play.Shown("PauseMenu"));
         Play.Run("send GameController Buttons pause", "send GameController Buttons home", "frames 2");
         Assert.Equal(1, Application.loadedLevel);
         Play.Run("send Others play", "frames 2", "send GameController Buttons pause", "send GameController Buttons quit");
@@ -202,7 +198,7 @@ public class GamePlayTests
         Play.Game();
         Play.Run("seconds 5.1", "trigger JEEP Dead", "seconds 2.1", "send GameController Buttons retry", "frames 2");
         Assert.Equal(2, Application.loadedLevel);
-        Assert.False(Shown("FailedMenu"));
+        Assert.False(Play.Shown("FailedMenu"));
         Assert.Equal(1f, Time.timeScale);
         Play.Run("seconds 5.1", "trigger JEEP Dead", "seconds 2.1", "send GameController Buttons home", "frames 2");
         Assert.Equal(1, Application.loadedLevel);
@@ -216,21 +212,21 @@ public class GamePlayTests
         Play.Game();
         Play.Run("seconds 10", "send GameController Points 350", "send GameController healthCalculate 30", "trigger JEEP Dead", "seconds 2.1");
         PlayerPrefs.SetInt("myScore", 700);
-        float health = Gc.myHealth;
+        float health = Play.Gc.myHealth;
         Play.Run("send GameController Buttons continue", "frames 2");
         Assert.Equal(2, Application.loadedLevel);
-        Assert.Equal("250", Text("Coins"));
-        Assert.Equal("700", Text("Score"));
+        Assert.Equal("250", Play.Text("Coins"));
+        Assert.Equal("700", Play.Text("Score"));
         Assert.Equal(health / 100, Play.Get<Image>("HealthBar").fillAmount, 3);
-        Assert.True(Gc.timer > 10);
+        Assert.True(Play.Gc.timer > 10);
         Play.Run("trigger JEEP Dead", "seconds 2.1");
-        Assert.Equal("200", Text("SpendCoins"));
+        Assert.Equal("200", Play.Text("SpendCoins"));
         Play.Run("send GameController Buttons continue", "frames 2");
-        Assert.Equal("50", Text("Coins"));
+        Assert.Equal("50", Play.Text("Coins"));
         Play.Run("trigger JEEP Dead", "seconds 2.1");
-        Assert.False(Shown("Continue"));
+        Assert.False(Play.Shown("Continue"));
         Play.Run("send GameController Buttons retry", "frames 2");
-        Assert.Equal("0", Text("Coins"));
-        Assert.Equal("0", Text("Score"));
+        Assert.Equal("0", Play.Text("Coins"));
+        Assert.Equal("0", Play.Text("Score"));
     }
 }

@@ -72,5 +72,9 @@ static class Play
     }
 
     public static GameObject Find(string spec) { return Host.Find(spec); }
+    public static bool Shown(string spec) { return Host.Find(spec).activeInHierarchy; }
+    public static string Text(string spec) { return Get<UnityEngine.UI.Text>(spec).text; }
+    public static GameController Gc { get { return Get<GameController>("GameController"); } }
+    public static GameObject One(string tag) { return Engine.Live().First(g => g.tag == tag && g.activeInHierarchy); }
     public static T Get<T>(string spec) where T : Component { return Host.Find(spec).GetComponent<T>(); }
 }

@@ -4,23 +4,21 @@ using Xunit;
 
 public class ShopTests
 {
-    static bool Shown(string spec) { return Play.Find(spec).activeInHierarchy; }
-
     [Fact]
     public void StoreOpensTheWeaponShopAndBackReturns()
     {
         Play.Menu();
         Play.Run("send GameController ButtonActions store");
-        Assert.True(Shown("WeaponSystem"));
+        Assert.True(Play.Shown("WeaponSystem"));
         Assert.False(Play.Find("Canvas/MainMenu").activeSelf);
         Play.Run("send GameController shops VehicleSystem");
-        Assert.True(Shown("VehicleSystem"));
-        Assert.False(Shown("WeaponSystem"));
+        Assert.True(Play.Shown("VehicleSystem"));
+        Assert.False(Play.Shown("WeaponSystem"));
         Play.Run("send GameController ButtonActions back");
-        Assert.False(Shown("VehicleSystem"));
+        Assert.False(Play.Shown("VehicleSystem"));
         Assert.True(Play.Find("Canvas/MainMenu").activeSelf);
         Play.Run("send GameController shops EnvironmentSystem", "send shopingsystems disableShop");
-        Assert.False(Shown("EnvironmentSystem"));
+        Assert.False(Play.Shown("EnvironmentSystem"));
         Assert.True(Play.Find("Canvas/MainMenu").activeSelf);
     }
 
@@ -69,15 +67,15 @@ public class ShopTests
     {
         Play.Menu("string vehiclePurchaseAPV unlocked", "string vehiclePurchaseJEEP equip");
         Play.Run("send GameController shops VehicleSystem", "frames 2");
-        Assert.True(Shown("vehiclePurchase/Equiped"));
-        Assert.False(Shown("vehiclePurchase/Equip"));
+        Assert.True(Play.Shown("vehiclePurchase/Equiped"));
+        Assert.False(Play.Shown("vehiclePurchase/Equip"));
         Play.Run("swipe vehiclePurchase -600", "frames 60");
         SwipeControl swipe = Play.Get<SwipeControl>("vehiclePurchase");
         Assert.Equal(1, swipe.currentValue);
         Assert.Equal(1, Play.Get<PuchasingInGame>("shopingsystems").vehicleValue);
-        Assert.True(Shown("Panels/APV"));
-        Assert.False(Shown("Panels/JEEP"));
-        Assert.True(Shown("vehiclePurchase/Equip"));
+        Assert.True(Play.Shown("Panels/APV"));
+        Assert.False(Play.Shown("Panels/JEEP"));
+        Assert.True(Play.Shown("vehiclePurchase/Equip"));
         Assert.Equal(540f, Play.Find("Models/APV").transform.position.x, 0);
         Assert.Equal(1f, Play.Find("Models/APV").transform.localScale.x, 2);
         Assert.True(Play.Find("Models/JEEP").transform.position.x < 540f);
@@ -108,10 +106,10 @@ public class ShopTests
     {
         Play.Menu("int CoinsInPocket 9000", "string vehiclePurchaseJEEP equip");
         Play.Run("send Others play");
-        Assert.True(Shown("WeaponSystem"));
+        Assert.True(Play.Shown("WeaponSystem"));
         PlayerPrefs.SetString("weaponPurchaseLMG", "equip");
         Play.Run("send Others play");
-        Assert.True(Shown("EnvironmentSystem"));
+        Assert.True(Play.Shown("EnvironmentSystem"));
         PlayerPrefs.SetString("ENVIRONMENTSPurchaseDESERT", "equip");
         string output = Play.Run("send Others play", "frames 1");
         Assert.Contains("banner hidden", output);
@@ -125,7 +123,7 @@ public class ShopTests
     {
         Play.Menu("string Totorail Yes");
         Play.Run("swipe Others -600", "send Others play");
-        Assert.True(Shown("EnvironmentSystem"));
+        Assert.True(Play.Shown("EnvironmentSystem"));
         PlayerPrefs.SetString("ENVIRONMENTSPurchaseJUNGLE", "equip");
         Play.Run("send GameController ButtonActions back", "send Others play", "frames 1");
         Assert.Equal(2, Application.loadedLevel);

@@ -185,7 +185,7 @@ namespace UnityEngine
                 for (int i = 0; i < b.Length; i++) b.SetValue(Remap(b.GetValue(i), map), i);
                 return b;
             }
-            if (value is IList && value.GetType().IsGenericType) return Activator.CreateInstance(value.GetType(), value);
+            if (value is ICollection && value.GetType().IsGenericType) return Activator.CreateInstance(value.GetType(), value);
             return value;
         }
 
