@@ -171,7 +171,7 @@ public class EnemyTests
         Assert.Equal("2", Play.Get<Text>("Level").text);
         Assert.Equal(2, Tagged("SF").Length);
         Assert.Equal(2, Tagged("SSF").Length);
-        Assert.Equal(1, Tagged("TCD").Length);
+        Assert.Single(Tagged("TCD"));
         Assert.Single(Tagged("ACDF"));
         Assert.Equal(3, Tagged("coins").Length);
     }

@@ -16,8 +16,6 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
-
         public void Invoke(string methodName, float time)
         {
             Engine.invokes.Add(new Engine.Pending { target = this, method = methodName, at = Engine.time + time });

@@ -82,7 +82,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteAll() { values.Clear(); }
     }
 
     public static class Application
@@ -108,7 +107,7 @@ namespace UnityEngine
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
     }
 
-    public enum KeyCode { None, Escape, LeftArrow, RightArrow, UpArrow, DownArrow, Space, Return, Mouse0 }
+    public enum KeyCode { None, Escape, LeftArrow, RightArrow, Mouse0 }
 
     /// <summary>Keys, the accelerometer and the mouse, all set by the host (the example).</summary>
     public static class Input
