@@ -245,7 +245,12 @@ namespace UnityEngine
             float scaled = dt * Time.timeScale;
             time += scaled;
             Time.deltaTime = scaled;
-            foreach (Action action in deferred.ToList()) { deferred.Remove(action); action(); }
+            foreach (Action action in deferred.ToList())
+            {
+                deferred.Remove(action);
+                try { action(); }
+                catch (Exception e) { LogException(e); }
+            }
             Broadcast(null);
             while (fixedTime + 0.02 <= time + 1e-9)
             {
