@@ -237,10 +237,11 @@ public static class Scenes
         foreach (GameObject part in parts) Add<MeshRenderer>(part);
         GameObject explosion = Obj("Explosion");
         Add<EffectSettings>(explosion);
-        Add<MeshRenderer>(Obj("Flash", explosion), r => r.sharedMaterial = new Material("ExplosionFlash"));
-        Add<FixShaderQueue>(explosion.transform.GetChild(0).gameObject);
-        Add<Projector>(Obj("Scorch", explosion), p => p.material = new Material("ScorchDecal"));
-        Add<FixShaderQueue>(explosion.transform.GetChild(1).gameObject, f => f.AddQueue = 2);
+        GameObject flash = Obj("Flash", explosion), scorch = Obj("Scorch", explosion);
+        Add<MeshRenderer>(flash, r => r.sharedMaterial = new Material("ExplosionFlash"));
+        Add<FixShaderQueue>(flash);
+        Add<Projector>(scorch, p => p.material = new Material("ScorchDecal"));
+        Add<FixShaderQueue>(scorch, f => f.AddQueue = 2);
         GameObject spark = Obj("Spark", explosion);
         Add<OnStartSendCollision>(spark);
         Add<Destroy>(spark, d => d.time = 2);

@@ -221,7 +221,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return parentTransform is null ? this : parentTransform.root; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public Vector3 position
         {
