@@ -162,6 +162,7 @@ public static class Scenes
             lp.Enemy_AttackChopperDynamic = Prefab(Chopper("ACDF", ChoperSystem.choperTypes.AttackChoper, ChoperSystem.behaviour.Dynamic));
             lp.Enemy_Truck = Prefab(Obj("Truck", tag: "TRUCK"));
             Add<BoxCollider>(lp.Enemy_Truck);
+            Add<Truck>(lp.Enemy_Truck);
             lp.Pickup_Coins = Prefab(Pickup("coins", PickupsPowerUps.PickUps.CoinsBox));
             lp.Pickup_Shield = Prefab(Pickup("shield", PickupsPowerUps.PickUps.ShieldBox));
             lp.Pickup_Health = Prefab(Pickup("Untagged", PickupsPowerUps.PickUps.HealthBox));
@@ -342,6 +343,7 @@ public static class Scenes
         Add<BoxCollider>(go, c => c.isTrigger = true);
         Add<Rigidbody>(go, r => r.useGravity = name == "bomb");
         Add<Destroy>(go, d => d.time = 3);
+        if (name == "rocket") Add<Rocket>(go, r => r.speed = 60);
         return Prefab(go);
     }
 

@@ -96,10 +96,10 @@ public class GameController : MonoBehaviour
         //""""""""""""""""""""""""""""""For Mobile Screen Always On"""""""""""""""""""""""""""""""
         Screen.sleepTimeout = -1;
         Resources.UnloadUnusedAssets();
-        if (PlayerPrefs.GetString("Demo") != "yes")
+        if (Application.loadedLevel == 1 || Application.loadedLevel == 2)
         {
-            // Outside the demo, LP and GA are found at runtime, so the scene must contain a
-            // LevelProgression and a GoogleMobileAdsImplement or this throws.
+            // In the main menu and gameplay, LP and GA are found at runtime, so those scenes must
+            // contain a LevelProgression and a GoogleMobileAdsImplement or this throws.
             LP = FindObjectOfType<LevelProgression>().GetComponent<LevelProgression>();
             GA = FindObjectOfType<GoogleMobileAdsImplement>().GetComponent<GoogleMobileAdsImplement>();
         }
@@ -117,8 +117,6 @@ public class GameController : MonoBehaviour
             {
                 EarnedCoins.text = (PlayerPrefs.GetInt("CoinsInPocket")).ToString();
             }
-            // GA is only looked up outside the demo, so the main menu relies on the Demo pref
-            // already being something other than "yes" when it loads.
             GA.ShowBanner();
         }
 
@@ -164,6 +162,7 @@ public class GameController : MonoBehaviour
                 isTry = false;
                 myCoins = PlayerPrefs.GetInt("myCoins");
                 Coins.text = myCoins.ToString();
+                myScore = PlayerPrefs.GetInt("myScore");
                 Score.text = PlayerPrefs.GetInt("myScore").ToString();
                 myHealth = PlayerPrefs.GetFloat("myHealth");
                 // This writes the float "shieldValue" but the next line reads it back as an int.

@@ -584,8 +584,8 @@ public class LevelProgression : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only frees the coin point; no replacement is spawned. Pickups of other types calling this
-	/// must carry an index that is in CoinsList or it throws.
+	/// Only frees the coin point; no replacement is spawned. A shield box frees its point in
+	/// ShieldList instead; other pickups calling this must carry an index in CoinsList or it throws.
 	/// </summary>
 	public void deletePosPickUps(int sp)
 	{

@@ -50,7 +50,10 @@ public class PickupsPowerUps : MonoBehaviour {
 			}
 
 			//the deletePosition() must required when leveling
-			LP.deletePosPickUps(int.Parse(this.gameObject.name));
+			if (PickUpType == PickUps.ShieldBox)
+				LP.ShieldList.Remove(int.Parse(this.gameObject.name));
+			else
+				LP.deletePosPickUps(int.Parse(this.gameObject.name));
 			Destroy(this.gameObject);
 		}
 	}

@@ -34,7 +34,8 @@ public class DemoTests
     public void KillsScoreOnTheHudButTheDemoKeepsNoPocketCoinsTopScoreOrLevel()
     {
         Demo();
-        Play.Run("send GameController ButtonActions demo", "seconds 5.1", "trigger Soldier1 JEEP", "send Chopper1 OnExplode");
+        Play.Run("send GameController ButtonActions demo", "seconds 5.1", "trigger Soldier1 JEEP", "send GameController rocket true", "seconds 1.1",
+                 "send GameController rocket false", "trigger rocket(Clone) Chopper1");
         Assert.Equal("600", Play.Text("Score"));
         Assert.Equal("60", Play.Text("Coins"));
         Assert.False(PlayerPrefs.HasKey("CoinsInPocket"));
@@ -57,6 +58,21 @@ public class DemoTests
         Assert.Equal(1f, Time.timeScale);
         Play.Run("seconds 0.2");
         Assert.Equal(0f, Time.timeScale);
+    }
+
+    [Fact]
+    public void PauseAndHomeFromTheDemoOpenAWorkingMainMenu()
+    {
+        Demo();
+        string output = Play.Run("send GameController ButtonActions demo", "send GameController Buttons pause", "send GameController Buttons home", "frames 2");
+        Assert.Equal(1, Application.loadedLevel);
+        Assert.Equal("Top Score : 0", Play.Text("TopScore"));
+        Assert.Equal(1f, Time.timeScale);
+        output += Play.Run("key Escape");
+        Assert.True(Play.Find("ExitDialog").activeSelf);
+        output += Play.Run("send GameController ButtonActions no", "send GameController ButtonActions exit");
+        Assert.True(Play.Find("ExitDialog").activeSelf);
+        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]

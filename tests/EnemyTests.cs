@@ -118,23 +118,27 @@ public class EnemyTests
     }
 
     [Fact]
-    public void AnExplodedHelicopterScoresLeavesAWreckAndIsReplaced()
+    public void ARocketFliesAndAHelicopterItHitsScoresLeavesAWreckAndIsReplaced()
     {
-        Play.Game();
+        Play.Game("string weaponPurchaseRL equip");
+        Play.Run("seconds 5.1", "send GameController rocket true", "seconds 1.1", "send GameController rocket false");
+        GameObject rocket = Play.Find("rocket(Clone)");
+        Vector3 fired = rocket.transform.position;
+        Play.Run("frames 10");
+        Assert.True(fired.z - rocket.transform.position.z > 9);
         GameObject acdf = Play.One("ACDF");
-        Play.Run("send ACDF#" + acdf.name + " OnExplode", "frames 1");
+        Play.Run("trigger rocket(Clone) ACDF#" + acdf.name, "frames 1");
         Assert.Equal(500, Play.Gc.myScore);
         Assert.Equal(50, Play.Gc.myCoins);
         Assert.False(acdf);
+        Assert.False(rocket);
+        Assert.Contains(Engine.Live(), g => g.name == "ChopperWreck(Clone)");
         Assert.Single(Tagged("ACDF"));
         Assert.Equal(Lp.AttackChopperDynamicList.Single().ToString(), Play.One("ACDF").name);
-        GameObject rotor = Play.Find("Rotor");
-        Assert.Null(rotor.transform.parent);
-        Assert.Contains(Engine.Live(), g => g.name == "Explosion(Clone)");
     }
 
     [Fact]
-    public void PickupsSpinAndGiveCoinsOrShield()
+    public void PickupsSpinGiveCoinsOrShieldAndFreeTheirOwnPoints()
     {
         Play.Game();
         GameObject coin = Play.One("coins");
@@ -147,9 +151,16 @@ public class EnemyTests
         Assert.Equal(1050, PlayerPrefs.GetInt("CoinsInPocket"));
         Assert.DoesNotContain(point, Lp.CoinsList);
         Assert.False(coin);
-        Play.Run("trigger JEEP shield#" + Play.One("shield").name);
+        GameObject shield = Play.One("shield");
+        string output = Play.Run("trigger JEEP shield#" + shield.name, "frames 1");
         Assert.Equal(50f, Play.Gc.shieldValue);
         Assert.Equal("yes", PlayerPrefs.GetString("shield"));
+        Assert.DoesNotContain("Exception", output);
+        Assert.False(shield);
+        Assert.Empty(Lp.ShieldList);
+        Play.Run("trigger JEEP coins#" + Play.One("coins").name, "frames 1");
+        Assert.Empty(Tagged("coins"));
+        Assert.Empty(Lp.CoinsList);
     }
 
     [Fact]

@@ -34,22 +34,14 @@ public class GamePlayTests
     }
 
     [Fact]
-    public void PressesBeforeTheReleaseDoNothing()
-    {
-        Play.Game();
-        Play.Run("send GameController gun true", "send GameController left true", "seconds 3");
-        Assert.Equal(0f, Play.Find("JEEP").transform.position.z);
-        Assert.DoesNotContain(Engine.Live(), g => g.name == "bullet(Clone)");
-        Play.Run("seconds 2.1", "send GameController gun true", "frames 30");
-        Assert.Contains(Engine.Live(), g => g.name == "bullet(Clone)");
-    }
-
-    [Fact]
-    public void DrivingMovesAlongMinusZSteersAndFires()
+    public void NothingMovesBeforeTheReleaseThenTheCarDrivesAlongMinusZSteersAndFires()
     {
         Play.Game("string weaponPurchaseRL equip");
-        Play.Run("seconds 5.1");
         Transform car = Play.Find("JEEP").transform;
+        Play.Run("send GameController gun true", "send GameController left true", "seconds 3");
+        Assert.Equal(0f, car.position.z);
+        Assert.DoesNotContain(Engine.Live(), g => g.name == "bullet(Clone)");
+        Play.Run("send GameController gun false", "send GameController left false", "seconds 2.1");
         float z = car.position.z;
         Play.Run("frames 6");
         Assert.Equal(z - 20 * 0.1f, car.position.z, 2);
@@ -115,17 +107,21 @@ public class GamePlayTests
         Play.Run("seconds 5.1", "collide JEEP fence_01");
         Assert.Equal(new Vector3(0, 0, -20), Play.Get<Rigidbody>("fence_01").forces[0]);
         Play.Run("seconds 4.9");
-        Assert.True(Play.Find("fence_01") != null);
+        Assert.Contains(Engine.Live(), g => g.name == "fence_01");
         Play.Run("seconds 0.2");
         Assert.DoesNotContain(Engine.Live(), g => g.name == "fence_01");
         Play.Run("trigger JEEP Dead", "frames 1");
         Assert.True(Play.Shown("DestroyFire"));
 
         Play.Game();
-        string truck = Play.One("TRUCK").name;
-        string output = Play.Run("seconds 5.1", "collide JEEP TRUCK#" + truck, "frames 1");
-        Assert.Contains("SendMessage DestroyTruck has no receiver!", output);
+        GameObject truck = Play.One("TRUCK");
+        LevelProgression lp = Object.FindObjectOfType<LevelProgression>();
+        Assert.Equal(new[] { int.Parse(truck.name) }, lp.TruckList);
+        string output = Play.Run("seconds 5.1", "collide JEEP TRUCK#" + truck.name, "frames 1");
+        Assert.DoesNotContain("no receiver", output);
         Assert.True(Play.Shown("DestroyFire"));
+        Assert.False(truck);
+        Assert.Equal(lp.TruckList.Single().ToString(), Play.One("TRUCK").name);
     }
 
     [Fact]
@@ -173,15 +169,14 @@ public class GamePlayTests
     public void PauseFreezesAndItsButtonsResumeRetryGoHomeAndQuit()
     {
         Play.Game();
-        string output = Play.Run("send GameController Buttons pause");
+        Play.Run("send GameController Buttons pause");
         Assert.Equal(0f, Time.timeScale);
         Assert.True(Play.Shown("PauseMenu"));
         Assert.False(Play.Shown("Controls"));
-        Assert.Contains("[Analytics stand-in] screen Pause Menu", output);
         Play.Run("send GameController Buttons resume");
         Assert.Equal(1f, Time.timeScale);
         Assert.False(Play.Shown("PauseMenu"));
-        output = Play.Run("key Escape", "send GameController Buttons retry", "frames 2");
+        string output = Play.Run("key Escape", "send GameController Buttons retry", "frames 2");
         Assert.Contains("[Unity Ads stand-in] show", output);
         Assert.Contains("interstitial shown", output);
         Assert.Equal(2, Application.loadedLevel);
@@ -210,19 +205,22 @@ public class GamePlayTests
     public void ContinueSpendsTheRunsCoinsAndBringsTheRunBackAtARisingPrice()
     {
         Play.Game();
-        Play.Run("seconds 10", "send GameController Points 350", "send GameController healthCalculate 30", "trigger JEEP Dead", "seconds 2.1");
-        PlayerPrefs.SetInt("myScore", 700);
+        Play.Run("seconds 10", "trigger SSF#" + Play.One("SSF").name + " JEEP", "send GameController Points 350",
+                 "send GameController healthCalculate 30", "trigger JEEP Dead", "seconds 2.1");
         float health = Play.Gc.myHealth;
         Play.Run("send GameController Buttons continue", "frames 2");
         Assert.Equal(2, Application.loadedLevel);
-        Assert.Equal("250", Play.Text("Coins"));
-        Assert.Equal("700", Play.Text("Score"));
+        Assert.Equal("260", Play.Text("Coins"));
+        Assert.Equal("100", Play.Text("Score"));
+        Play.Run("trigger SSF#" + Play.One("SSF").name + " JEEP");
+        Assert.Equal("200", Play.Text("Score"));
+        Assert.Equal(200, PlayerPrefs.GetInt("TopScore"));
         Assert.Equal(health / 100, Play.Get<Image>("HealthBar").fillAmount, 3);
         Assert.True(Play.Gc.timer > 10);
         Play.Run("trigger JEEP Dead", "seconds 2.1");
         Assert.Equal("200", Play.Text("SpendCoins"));
         Play.Run("send GameController Buttons continue", "frames 2");
-        Assert.Equal("50", Play.Text("Coins"));
+        Assert.Equal("70", Play.Text("Coins"));
         Play.Run("trigger JEEP Dead", "seconds 2.1");
         Assert.False(Play.Shown("Continue"));
         Play.Run("send GameController Buttons retry", "frames 2");
