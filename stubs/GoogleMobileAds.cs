@@ -77,7 +77,6 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) { client.LoadAd(request); }
         public void Show() { client.ShowBannerView(); }
         public void Hide() { client.HideBannerView(); }
-        public void Destroy() { client.DestroyBannerView(); }
     }
 
     public class InterstitialAd : AdEvents
@@ -93,7 +92,6 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) { client.LoadAd(request); }
         public bool IsLoaded() { return client.IsLoaded(); }
         public void Show() { client.ShowInterstitial(); }
-        public void Destroy() { client.DestroyInterstitial(); }
     }
 }
 

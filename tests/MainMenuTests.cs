@@ -79,6 +79,7 @@ public class MainMenuTests
         output = Play.Run("frames 5");
         Assert.Equal(1, Application.loadedLevel);
         Assert.DoesNotContain("xml Loading..", output);
+        Assert.DoesNotContain("[Heyzap stand-in] start", output);
         Assert.Single(Engine.Live(), g => g.GetComponent<LevelProgression>() != null);
         Assert.Single(Engine.Live(), g => g.GetComponent<GoogleMobileAdsImplement>() != null);
         Assert.Same(lp, Object.FindObjectOfType<LevelProgression>());
@@ -92,10 +93,14 @@ public class MainMenuTests
     {
         string origin = System.Environment.GetEnvironmentVariable("DOWNLOADS_ORIGIN");
         System.Environment.SetEnvironmentVariable("DOWNLOADS_ORIGIN", "http://127.0.0.1:1");
-        Play.Start("string Demo no");
-        string output = Play.Run("frames 20");
-        for (int i = 0; i < 300 && !output.Contains("Loading Failed"); i++) output += Play.Run("frames 1");
-        System.Environment.SetEnvironmentVariable("DOWNLOADS_ORIGIN", origin);
+        string output;
+        try
+        {
+            Play.Start("string Demo no");
+            output = Play.Run("frames 20");
+            for (int i = 0; i < 300 && !output.Contains("Loading Failed"); i++) output += Play.Run("frames 1");
+        }
+        finally { System.Environment.SetEnvironmentVariable("DOWNLOADS_ORIGIN", origin); }
         Assert.Contains("Loading Failed", output);
         Assert.Equal(new[] { 1, 1, 1, 1, 1, 1 }, Object.FindObjectOfType<LevelProgression>().coinCount);
         Assert.Equal("No", PlayerPrefs.GetString("xmlLoaded"));

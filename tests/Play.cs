@@ -11,8 +11,11 @@ using Xunit;
 
 static class Play
 {
+    static readonly string prefsFile = Path.GetTempFileName();
+
     static Play()
     {
+        AppDomain.CurrentDomain.ProcessExit += (s, e) => File.Delete(prefsFile);
         Scenes.Register();
         Environment.SetEnvironmentVariable("DOWNLOADS_ORIGIN", LevelDataServer.Start(Scenes.DataFolder()));
     }
@@ -33,9 +36,8 @@ static class Play
         UnityEngine.Random.InitState(7);
         if (prefs != null)
         {
-            string file = Path.GetTempFileName();
-            File.WriteAllLines(file, prefs);
-            Environment.SetEnvironmentVariable("GAME_PREFS", file);
+            File.WriteAllLines(prefsFile, prefs);
+            Environment.SetEnvironmentVariable("GAME_PREFS", prefsFile);
         }
         Engine.Start();
     }

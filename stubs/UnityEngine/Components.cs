@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's built-in components (not Unity itself): they keep the values
-// that scripts set, with no physics simulation, rendering, sound or navigation behind them.
+// that scripts set, with no physics simulation, rendering, sound or navigation behind them. Also
+// WWW (a plain HTTP download), Physics (a raycast that hits nothing) and Collision (a contact).
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -235,6 +235,17 @@ namespace UnityEngine
                 if (go.activeInHierarchy)
                     foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
                         if (!mb.awoken && !mb.destroyed) Wake(mb);
+            DestroyDue();
+        }
+
+        /// <summary>Destroys what is due; after a load, so that what a scene's Awake destroys never starts.</summary>
+        static void DestroyDue()
+        {
+            foreach (Pending p in destroys.Where(p => p.at <= time).ToList())
+            {
+                destroys.Remove(p);
+                DestroyNow(p.target);
+            }
         }
 
         /// <summary>One frame of the player loop, dt seconds long before the time scale.</summary>
@@ -268,11 +279,7 @@ namespace UnityEngine
             }
             RunCoroutines();
             Broadcast("LateUpdate");
-            foreach (Pending p in destroys.Where(p => p.at <= time).ToList())
-            {
-                destroys.Remove(p);
-                DestroyNow(p.target);
-            }
+            DestroyDue();
             if (asyncLoad != null)
             {
                 if (asyncLoad.progress < 0.89f) asyncLoad.progress = (float)Math.Round(asyncLoad.progress + 0.1f, 1);

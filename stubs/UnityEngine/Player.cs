@@ -107,7 +107,7 @@ namespace UnityEngine
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
     }
 
-    public enum KeyCode { None, Escape, LeftArrow, RightArrow, Mouse0 }
+    public enum KeyCode { Escape, LeftArrow, RightArrow, Mouse0 }
 
     /// <summary>Keys, the accelerometer and the mouse, all set by the host (the example).</summary>
     public static class Input
@@ -121,7 +121,6 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
         public static void Press(KeyCode key) { if (held.Add(key)) down.Add(key); }
         public static void Release(KeyCode key) { if (held.Remove(key)) up.Add(key); }

@@ -1,4 +1,6 @@
 // Stand-in for Unity's UI components (not Unity itself): they keep the values scripts set.
+// Below them, empty namespaces that src's `using` lines name: Google Play Games, the social
+// platforms and Facebook's MiniJSON.
 namespace UnityEngine.UI
 {
     public class Text : Behaviour
