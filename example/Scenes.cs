@@ -404,6 +404,7 @@ public static class Scenes
         Btn("StartDemo", demo, "Start");
         GameObject popUp = Obj("PopUpNext", u.hud.transform.parent.gameObject, active: false);
         Btn("Next", popUp, "Play the full game");
+        Add<BoxCollider>(Obj("Limits", tag: "Limits", x: 12), c => c.isTrigger = true);
         GameObject[] cars = Cars(u, "JEEP");
         PlayerController pc = cars[0].GetComponent<PlayerController>();
         pc.LMG = true;

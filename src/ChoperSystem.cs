@@ -77,8 +77,8 @@ public class ChoperSystem : MonoBehaviour
 
     /// <summary>
     /// Every 10 seconds the patrol advances to the next point and wraps to 0 after the last. It
-    /// starts itself again while Alert holds, so clearing Alert ends the loop after the current
-    /// wait.
+    /// starts itself again while Alert holds; an attack helicopter that starts engaging clears
+    /// Alert and stops the loop at once.
     /// </summary>
     IEnumerator RandomMove()
     {
@@ -156,6 +156,7 @@ public class ChoperSystem : MonoBehaviour
                             if (Alert)
                             {
                                 Alert = false;
+                                StopAllCoroutines();
                             }
                         }
                         else

@@ -137,9 +137,9 @@ public class Enemy : MonoBehaviour {
 					break;
 				}
 
-				// This patrol coroutine starts for every SDF enemy, so the Walk case ends up with
-				// two overlapping patrol loops.
-				StartCoroutine (walkingRandomly ());
+				// Every SDF enemy patrols; the Walk case above has started its loop already.
+				if (Movement != EnemiesMovement.Walk)
+					StartCoroutine (walkingRandomly ());
 			}
 
 			break;
@@ -165,7 +165,7 @@ public class Enemy : MonoBehaviour {
 		}
 	
 		// The coroutine restarts itself, so each call begins a loop that runs until the enemy is
-		// destroyed.
+		// destroyed or the player comes in range.
 		StartCoroutine (walkingRandomly ());
 	}
 
@@ -266,6 +266,7 @@ public class Enemy : MonoBehaviour {
 					if (isShoot == false) {
 						isShoot = true;
 						Shooting();
+						StopAllCoroutines ();
 
 					}
 					// Stopping the agent at its own position keeps SDF shooters in place while the
@@ -306,8 +307,7 @@ public class Enemy : MonoBehaviour {
 					if (isShoot == true) {
 						isShoot = false;
 						NoShooting();
-						// Leaving range starts one more patrol loop each time, so repeated entries
-						// stack several loops that advance index faster.
+						// Leaving range starts the patrol loop again; entering range stopped it.
 						StartCoroutine (walkingRandomly ());
 					}
 					if (muzzleFireEffect != null) {

@@ -41,7 +41,7 @@ public class Example3D : MonoBehaviour
 	public float MaxPosY;
 	
 	//limit to change (x)position
-	public float minXPos =Screen.width /2;//start position of x
+	public float minXPos;//start position of x, set in Start
 	
 	public float maxXPos = 115;//end position of x
 	

@@ -11,9 +11,9 @@ public class FixShaderQueue : MonoBehaviour
         Renderer render = GetComponent<Renderer>();
         if (render != null)
         {
-            // This edits the shared material, so every renderer using it moves in the queue, and
-            // each Start adds again.
-            render.sharedMaterial.renderQueue += AddQueue;
+            // This edits the renderer's own copy of the material, so renderers that share a
+            // material each move once in the queue.
+            render.material.renderQueue += AddQueue;
         }
         else
         {
@@ -25,6 +25,8 @@ public class FixShaderQueue : MonoBehaviour
 
      void SetProjectorQueue()
     {
+        // A projector's material is shared, so it first gets a copy of its own.
+        GetComponent<Projector>().material = new Material(GetComponent<Projector>().material);
         GetComponent<Projector>().material.renderQueue += AddQueue;
     }
 	

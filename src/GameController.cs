@@ -165,10 +165,9 @@ public class GameController : MonoBehaviour
                 myScore = PlayerPrefs.GetInt("myScore");
                 Score.text = PlayerPrefs.GetInt("myScore").ToString();
                 myHealth = PlayerPrefs.GetFloat("myHealth");
-                // This writes the float "shieldValue" but the next line reads it back as an int.
-                // PlayerPrefs keeps ints and floats as separate types, so the two calls do not see
-                // the same stored value.
-                PlayerPrefs.SetFloat("shieldValue", shieldValue);
+                // The shield left at the death comes back from the int "shieldValue" that pickups
+                // and hits save.
+                shieldValue = PlayerPrefs.GetInt("shieldValue");
                 shieldText.text = "+" + PlayerPrefs.GetInt("shieldValue").ToString();
                 print("health save  : " + PlayerPrefs.GetFloat("myHealth"));
                 healthBar.fillAmount = myHealth / 100f;
@@ -431,10 +430,8 @@ public class GameController : MonoBehaviour
         PlayerPrefs.SetInt("myCoins", myCoins);
         if (PlayerPrefs.GetString("Demo") != "yes")
         {
-            // This adds the whole running myCoins total, not just the coins from this call, so
-            // CoinsInPocket grows by the cumulative run total on every pickup. For example,
-            // gaining 10 and then 10 more adds 10 and then 20, a total of 30.
-            PlayerPrefs.SetInt("CoinsInPocket", PlayerPrefs.GetInt("CoinsInPocket") + myCoins);
+            // Only the coins from this call are added, so gaining 10 and then 10 more adds 20.
+            PlayerPrefs.SetInt("CoinsInPocket", PlayerPrefs.GetInt("CoinsInPocket") + coins);
         }
         // The demo scene ends when the score reaches 2500. The coroutine waits one real second,
         // during which the popup shows, before freezing time.
@@ -460,7 +457,7 @@ public class GameController : MonoBehaviour
         PlayerPrefs.SetInt("myCoins", myCoins);
         if (PlayerPrefs.GetString("Demo") != "yes")
         {
-            PlayerPrefs.SetInt("CoinsInPocket", PlayerPrefs.GetInt("CoinsInPocket") + myCoins);
+            PlayerPrefs.SetInt("CoinsInPocket", PlayerPrefs.GetInt("CoinsInPocket") + coins);
         }
         if (PlayerPrefs.GetInt("sounds") == 1)
         {
@@ -476,6 +473,7 @@ public class GameController : MonoBehaviour
     public void Points(string msg, int shield)
     {
         shieldValue = shield;
+        PlayerPrefs.SetInt("shieldValue", shield);
         print("shiled" + shield);
         shieldText.text = "+" + Mathf.FloorToInt(shieldValue).ToString();
         PlayerPrefs.SetString("shield", "yes");
@@ -555,6 +553,8 @@ public class GameController : MonoBehaviour
 
     public IEnumerator PlayerDeadOff()
     {
+        // The game over runs once a run: a later hit or crash finds stopTimer set.
+        if (stopTimer) yield break;
         controlers.SetActive(false);
 
         stopTimer = true;
@@ -610,7 +610,7 @@ public class GameController : MonoBehaviour
             return;
         }
         // Death is checked before damage is subtracted, so the player dies on the first hit after
-        // health drops to 0 or below. Each such hit starts PlayerDeadOff again.
+        // health drops to 0 or below. A later hit finds the game over already running.
         if (myHealth <= 0)
         {
             Health.text = "00";
@@ -722,13 +722,13 @@ public class GameController : MonoBehaviour
         {
             if (name == "continue")
             {
-                // The run's coins drop by counter * 100, while CoinsInPocket drops by counter * 5.
+                // The run's coins and CoinsInPocket drop by counter * 100, the price shown.
                 // counter is then increased, so the next continue costs more.
                 myCoins -= counter * 100;
                 Coins.text = (myCoins).ToString();
                 isTry = true;
                 PlayerPrefs.SetInt("myCoins", myCoins);
-                PlayerPrefs.SetInt("CoinsInPocket", PlayerPrefs.GetInt("CoinsInPocket") - (counter * 5));
+                PlayerPrefs.SetInt("CoinsInPocket", PlayerPrefs.GetInt("CoinsInPocket") - (counter * 100));
                 counter++;
                 menues[4].SetActive(false);
                 menues[2].SetActive(false);

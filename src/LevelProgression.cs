@@ -281,10 +281,11 @@ public class LevelProgression : MonoBehaviour {
 		{
 			int enemy = Random.Range(0, SpawnPoints_SoldierFollowing.Length);
 
-			// An occupied index retries this iteration by undoing the increment; if the target
-			// exceeds the spawn point count no free index exists and the loop never ends.
+			// An occupied index retries this iteration by undoing the increment; once every spawn
+			// point is occupied the loop stops, so a target above the spawn point count is cut to it.
 			if(SoldierFollowingList.Contains(enemy))
 			{
+				if (SoldierFollowingList.Count >= SpawnPoints_SoldierFollowing.Length) break;
 				i--;
 			}
 			else{
@@ -314,6 +315,7 @@ public class LevelProgression : MonoBehaviour {
 
 			if(SoldierFollowingList.Contains(enemy))
 			{
+				if (SoldierFollowingList.Count >= SpawnPoints_SoldierFollowing.Length) break;
 				i--;
 			}
 			else{
@@ -336,6 +338,7 @@ public class LevelProgression : MonoBehaviour {
 
 			if(SoldierDynamicFiringList.Contains(enemy))
 			{
+				if (SoldierDynamicFiringList.Count >= SpawnPoints_SoldierDynamicFiring.Length) break;
 				i--;
 			}
 			else{
@@ -357,6 +360,7 @@ public class LevelProgression : MonoBehaviour {
 
 			if(SoldierDynamicFiringList.Contains(enemy))
 			{
+				if (SoldierDynamicFiringList.Count >= SpawnPoints_SoldierDynamicFiring.Length) break;
 				i--;
 			}
 			else{
@@ -379,6 +383,7 @@ public class LevelProgression : MonoBehaviour {
 
 			if(SoldierStaticFiringList.Contains(enemy))
 			{
+				if (SoldierStaticFiringList.Count >= SpawnPoints_SoldierStaticFiring.Length) break;
 				i--;
 			}
 			else{
@@ -400,6 +405,7 @@ public class LevelProgression : MonoBehaviour {
 
 			if(SoldierStaticFiringList.Contains(enemy))
 			{
+				if (SoldierStaticFiringList.Count >= SpawnPoints_SoldierStaticFiring.Length) break;
 				i--;
 			}
 			else{
@@ -422,6 +428,7 @@ public class LevelProgression : MonoBehaviour {
 
 			if(TransportChopperStaticList.Contains(enemy))
 			{
+				if (TransportChopperStaticList.Count >= SpawnPoints_TransportChopperStatic.Length) break;
 				i--;
 			}
 			else{
@@ -443,6 +450,7 @@ public class LevelProgression : MonoBehaviour {
 
 			if(TransportChopperStaticList.Contains(enemy))
 			{
+				if (TransportChopperStaticList.Count >= SpawnPoints_TransportChopperStatic.Length) break;
 				i--;
 			}
 			else{
@@ -465,6 +473,7 @@ public class LevelProgression : MonoBehaviour {
 
 			if(TransportChopperDynamicList.Contains(enemy))
 			{
+				if (TransportChopperDynamicList.Count >= SpawnPoints_TransportChopperDynamic.Length) break;
 				i--;
 			}
 			else{
@@ -486,6 +495,7 @@ public class LevelProgression : MonoBehaviour {
 
 			if(TransportChopperDynamicList.Contains(enemy))
 			{
+				if (TransportChopperDynamicList.Count >= SpawnPoints_TransportChopperDynamic.Length) break;
 				i--;
 			}
 			else{
@@ -508,6 +518,7 @@ public class LevelProgression : MonoBehaviour {
 
 			if(AttackChopperDynamicList.Contains(enemy))
 			{
+				if (AttackChopperDynamicList.Count >= SpawnPoints_AttackChopperDynamic.Length) break;
 				i--;
 			}
 			else{
@@ -529,6 +540,7 @@ public class LevelProgression : MonoBehaviour {
 
 			if(AttackChopperDynamicList.Contains(enemy))
 			{
+				if (AttackChopperDynamicList.Count >= SpawnPoints_AttackChopperDynamic.Length) break;
 				i--;
 			}
 			else{
@@ -551,6 +563,7 @@ public class LevelProgression : MonoBehaviour {
 
 			if(TruckList.Contains(enemy))
 			{
+				if (TruckList.Count >= SpawnPoints_Truck.Length) break;
 				i--;
 			}
 			else{
@@ -572,6 +585,7 @@ public class LevelProgression : MonoBehaviour {
 
 			if(TruckList.Contains(enemy))
 			{
+				if (TruckList.Count >= SpawnPoints_Truck.Length) break;
 				i--;
 			}
 			else{
@@ -597,14 +611,14 @@ public class LevelProgression : MonoBehaviour {
 		GameObject[] go = GameObject.FindGameObjectsWithTag("coins");
 		counter = go.Length;
 
-		// Same retry rule as enemies: coinCount for the level must not exceed the coin spawn
-		// points or the loop never ends.
+		// Same retry rule as enemies: a coinCount above the coin spawn points is cut to them.
 		for (int i = 0; i < coinCount[PlayerPrefs.GetInt("Levels")-1] - counter; i++)
 		{
 			int enemy = Random.Range(0, SpawnPoints_coins.Length);
 
 			if(CoinsList.Contains(enemy))
 			{
+				if (CoinsList.Count >= SpawnPoints_coins.Length) break;
 				i--;
 			}
 			else{
@@ -627,6 +641,7 @@ public class LevelProgression : MonoBehaviour {
 
 			if(ShieldList.Contains(enemy))
 			{
+				if (ShieldList.Count >= SpawnPoints_shield.Length) break;
 				i--;
 			}
 			else{

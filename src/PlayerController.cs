@@ -57,6 +57,7 @@ public class PlayerController : MonoBehaviour {
 
     private RaycastHit hit ;
     bool isAlert ;
+    bool isCrashed ;
     public static bool isDeadPlayer = false;
     public AudioClip EngineStart;
     public AudioClip Accidentsound;
@@ -120,8 +121,8 @@ public class PlayerController : MonoBehaviour {
 
     /// <summary>
     /// Reads the shop's saved "equip" strings and shows the matching muzzle. Guns use slot 0,
-    /// rockets slot 1 and bombs slot 2. Index ends on the last weapon checked, so with a bomb
-    /// equipped every weapon fires from slot 2.
+    /// rockets slot 1 and bombs slot 2. Index ends on the last weapon checked, and each weapon
+    /// sets its own slot again in Update before it fires.
     /// </summary>
     void setWeapon()
     {
@@ -464,6 +465,7 @@ public class PlayerController : MonoBehaviour {
         // and bombs 1 s. Because fireDelay is set after the check, the first shot after switching
         // weapon uses the previous delay.
         if (LMG == true && isShootGun == true  ){
+			index = 0;
 			counter += Time.deltaTime;
 
 			Vector3 t = aim.transform.position - muzzle[index].transform.position;
@@ -502,14 +504,15 @@ public class PlayerController : MonoBehaviour {
 		}
 
 		if (HMG == true && isShootGun == true)  {
+			index = 0;
 			counter += Time.deltaTime;
 
 			Vector3 t = aim.transform.position - muzzle[index].transform.position;
 
-			// The second argument is passed as a direction although it is a world position. Only
+			// The ray follows the bullets' direction t, from the muzzle toward the aim. Only
 			// hits on layers 9 or 10 receive "deathRayCast", and they get it every frame the
 			// trigger is held, not once per shot.
-			if (Physics.Raycast (new Vector3(transform.position.x , transform.position.y +1 , transform.position.z), aim.transform.position,out hit)) {
+			if (Physics.Raycast (new Vector3(transform.position.x , transform.position.y +1 , transform.position.z), t,out hit)) {
 
                 
                 if (hit.collider.gameObject.layer == 9 || hit.collider.gameObject.layer == 10)
@@ -548,6 +551,7 @@ public class PlayerController : MonoBehaviour {
 		} else {
         // Rocket and bomb firing run only when the HMG is not currently firing.
         if (((URL  == true )|| RL== true) && isShootRocket == true) {
+			index = 1;
 			Vector3 t = aim.transform.position - muzzle [index].transform.position;
 			counter += Time.deltaTime;
 
@@ -578,6 +582,7 @@ public class PlayerController : MonoBehaviour {
 			} else
 			{
 			if (BP == true && isShootBomb == true) {
+				index = 2;
 				fireDelay = 1;
 				counter += Time.deltaTime;
 				if (counter > fireDelay ) 
@@ -637,11 +642,13 @@ public class PlayerController : MonoBehaviour {
 
     /// <summary>
     /// Crash sequence: detaches each part that has no Rigidbody yet and gives it physics and a
-    /// push, so calling it twice does not split a part again. After three real seconds the whole
-    /// game is frozen with timeScale 0.
+    /// push. It runs once a life: a later call finds isCrashed set and does nothing. After three
+    /// real seconds the whole game is frozen with timeScale 0.
     /// </summary>
     IEnumerator reset()
     {
+        if (isCrashed) yield break;
+        isCrashed = true;
         CameraShaker.enabled = true;
         GetComponent<AudioSource>().PlayOneShot(Accidentsound);
         if (alert.gameObject.activeInHierarchy)
@@ -672,7 +679,7 @@ public class PlayerController : MonoBehaviour {
     }
 	/// <summary>
 	/// Guarded entry for outside callers, so repeated kills start only one crash sequence. The
-	/// trigger and collision handlers below do not check the flag and can start reset again.
+	/// trigger and collision handlers below do not check the flag; reset itself runs only once.
 	/// </summary>
 	public void PlayerDead()
 	{

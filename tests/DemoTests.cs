@@ -31,6 +31,15 @@ public class DemoTests
     }
 
     [Fact]
+    public void OffTheRoadTheDemoCarCrashesOnce()
+    {
+        Demo();
+        string output = Play.Run("send GameController ButtonActions demo", "seconds 5.1", "trigger JEEP Limits", "seconds 3.5");
+        Assert.Single(output.Split('\n'), line => line.Contains("[sound] JEEP: accident"));
+        Assert.True(Play.Shown("DestroyFire"));
+    }
+
+    [Fact]
     public void KillsScoreOnTheHudButTheDemoKeepsNoPocketCoinsTopScoreOrLevel()
     {
         Demo();

@@ -66,15 +66,16 @@ public class EffectTests
     }
 
     [Fact]
-    public void FixShaderQueueRaisesTheRendererQueueAndTheProjectorsLater()
+    public void FixShaderQueueRaisesEachRenderersQueueOnceAndTheProjectorsLater()
     {
         Explode();
-        Play.Run("frames 2");
-        Assert.Equal(2001, Named("Flash").GetComponent<MeshRenderer>().sharedMaterial.renderQueue);
-        Material scorch = Named("Scorch").GetComponent<Projector>().material;
-        Assert.Equal(2000, scorch.renderQueue);
+        Play.Run("send ACDF#" + Play.One("ACDF").name + " OnExplode", "frames 2");
+        GameObject[] flashes = Engine.Live().Where(g => g.name == "Flash").ToArray();
+        Assert.Equal(2, flashes.Length);
+        Assert.All(flashes, f => Assert.Equal(2001, f.GetComponent<MeshRenderer>().sharedMaterial.renderQueue));
+        Assert.Equal(2000, Named("Scorch").GetComponent<Projector>().material.renderQueue);
         Play.Run("seconds 0.1");
-        Assert.Equal(2002, scorch.renderQueue);
+        Assert.All(Engine.Live().Where(g => g.name == "Scorch"), s => Assert.Equal(2002, s.GetComponent<Projector>().material.renderQueue));
     }
 
     [Fact]

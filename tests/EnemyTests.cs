@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -22,6 +24,25 @@ public class EnemyTests
             GameObject[] points = GameObject.FindGameObjectsWithTag(point);
             foreach (GameObject g in placed) Assert.Equal(points[int.Parse(g.name)].transform.position, g.transform.position);
         }
+    }
+
+    [Fact]
+    public void ACountAboveTheSpawnPointsFillsEveryPoint()
+    {
+        string folder = Directory.CreateTempSubdirectory().FullName;
+        File.WriteAllText(Path.Combine(folder, "LevelProgression.xml"),
+                          File.ReadAllText(Path.Combine(Scenes.DataFolder(), "LevelProgression.xml")).Replace("<sf>1</sf>", "<sf>9</sf>"));
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Play).TypeHandle);
+        string origin = System.Environment.GetEnvironmentVariable("DOWNLOADS_ORIGIN");
+        System.Environment.SetEnvironmentVariable("DOWNLOADS_ORIGIN", LevelDataServer.Start(folder));
+        try
+        {
+            Thread game = new Thread(() => Play.Game()) { IsBackground = true };
+            game.Start();
+            Assert.True(game.Join(30000), "entering gameplay hangs");
+        }
+        finally { System.Environment.SetEnvironmentVariable("DOWNLOADS_ORIGIN", origin); }
+        Assert.Equal(4, Tagged("SF").Length);
     }
 
     [Fact]
@@ -50,6 +71,21 @@ public class EnemyTests
         int index = walker.index;
         Play.Run("seconds 3.1");
         Assert.NotEqual(index, walker.index);
+        for (int i = 0; i < 3; i++)
+        {
+            sdf.transform.position = Play.Find("JEEP").transform.position + new Vector3(10, 0, -10);
+            Play.Run("frames 1");
+            sdf.transform.position = Play.Find("JEEP").transform.position + new Vector3(0, 0, 1000);
+            Play.Run("frames 40");
+        }
+        int steps = 0;
+        for (int frame = 0; frame < 540; frame++)
+        {
+            index = walker.index;
+            Play.Run("frames 1");
+            if (walker.index != index) steps++;
+        }
+        Assert.Equal(3, steps);
     }
 
     [Fact]
@@ -72,6 +108,7 @@ public class EnemyTests
         Play.Run("trigger SF#" + Play.One("SF").name + " JEEP", "frames 1");
         Assert.Contains(Engine.Live(), g => g.name == "DeadBodyRunOver(Clone)");
         Assert.Equal(200, Play.Gc.myScore);
+        Assert.Equal(1020, PlayerPrefs.GetInt("CoinsInPocket"));
     }
 
     [Fact]
@@ -161,6 +198,7 @@ public class EnemyTests
         Play.Run("trigger JEEP coins#" + Play.One("coins").name, "frames 1");
         Assert.Empty(Tagged("coins"));
         Assert.Empty(Lp.CoinsList);
+        Assert.Equal(1100, PlayerPrefs.GetInt("CoinsInPocket"));
     }
 
     [Fact]

@@ -134,10 +134,12 @@ public class GamePlayTests
         Play.Run("send GameController healthCalculate 40");
         Assert.Equal(health.ToString("00.0"), Play.Text("Health"));
         Assert.Equal(health / 100, Play.Get<Image>("HealthBar").fillAmount, 3);
-        Play.Run("send GameController Points 150", "send GameController healthCalculate 70", "send GameController healthCalculate 1");
+        Play.Run("send GameController Points 150", "send GameController healthCalculate 70", "send GameController healthCalculate 1",
+                 "send GameController healthCalculate 1");
         Assert.Equal("00", Play.Text("Health"));
         Assert.False(Play.Shown("FailedMenu"));
-        Play.Run("seconds 2.1");
+        string output = Play.Run("seconds 2.1");
+        Assert.Single(output.Split('\n'), line => line.Contains("screen Game Over"));
         Assert.True(Play.Shown("FailedMenu"));
         Assert.Equal("50", Play.Text("FailedMenu/TopScore"));
         Assert.Equal("1150", Play.Text("PocketCoins"));
@@ -206,12 +208,14 @@ public class GamePlayTests
     {
         Play.Game();
         Play.Run("seconds 10", "trigger SSF#" + Play.One("SSF").name + " JEEP", "send GameController Points 350",
-                 "send GameController healthCalculate 30", "trigger JEEP Dead", "seconds 2.1");
+                 "send GameController healthCalculate 30", "trigger JEEP shield#" + Play.One("shield").name, "trigger JEEP Dead", "seconds 2.1");
         float health = Play.Gc.myHealth;
         Play.Run("send GameController Buttons continue", "frames 2");
         Assert.Equal(2, Application.loadedLevel);
         Assert.Equal("260", Play.Text("Coins"));
         Assert.Equal("100", Play.Text("Score"));
+        Play.Run("send GameController healthCalculate 0.5");
+        Assert.Equal("+49.5", Play.Text("Shield"));
         Play.Run("trigger SSF#" + Play.One("SSF").name + " JEEP");
         Assert.Equal("200", Play.Text("Score"));
         Assert.Equal(200, PlayerPrefs.GetInt("TopScore"));

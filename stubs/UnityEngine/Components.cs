@@ -65,12 +65,24 @@ namespace UnityEngine
     {
         public int renderQueue = 2000;
         public Material(string name) { this.name = name; }
+        public Material(Material source) { name = source.name; renderQueue = source.renderQueue; }
     }
 
     public class Renderer : Component
     {
         public bool enabled = true;
         public Material sharedMaterial;
+        bool instanced;
+
+        /// <summary>The renderer's own copy of sharedMaterial, made on first use, as Unity's.</summary>
+        public Material material
+        {
+            get
+            {
+                if (!instanced) { sharedMaterial = new Material(sharedMaterial); instanced = true; }
+                return sharedMaterial;
+            }
+        }
     }
 
     public class MeshRenderer : Renderer { }

@@ -16,6 +16,11 @@ namespace UnityEngine
             return co;
         }
 
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine co in Engine.coroutines) if (co.owner == this) co.done = true;
+        }
+
         public void Invoke(string methodName, float time)
         {
             Engine.invokes.Add(new Engine.Pending { target = this, method = methodName, at = Engine.time + time });
