@@ -41,7 +41,11 @@ public class EnemyTests
             game.Start();
             Assert.True(game.Join(30000), "entering gameplay hangs");
         }
-        finally { System.Environment.SetEnvironmentVariable("DOWNLOADS_ORIGIN", origin); }
+        finally
+        {
+            System.Environment.SetEnvironmentVariable("DOWNLOADS_ORIGIN", origin);
+            Directory.Delete(folder, true);
+        }
         Assert.Equal(4, Tagged("SF").Length);
     }
 
