@@ -39,12 +39,12 @@ public class ChoperSystem : MonoBehaviour
         player = GameObject.FindWithTag("Player");
 
         // GameController and LevelProgression must exist in the scene or these lookups throw.
-        GC = ((Component)Object.FindObjectOfType<GameController>()).GetComponent<GameController>();
+        GC = FindObjectOfType<GameController>().GetComponent<GameController>();
 
 		// Demo mode never fetches LevelProgression, and OnExplode skips its use under the same
 		// check.
 		if (PlayerPrefs.GetString ("Demo") != "yes") {
-            LP = ((Component)Object.FindObjectOfType<LevelProgression> ()).GetComponent<LevelProgression> ();
+            LP = FindObjectOfType<LevelProgression> ().GetComponent<LevelProgression> ();
 		}
 
         switch (Choper)
